@@ -1,0 +1,815 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using ATL;
+using std;
+
+internal partial class Module1
+{
+    [DebuggerStepThrough]
+    internal static unsafe ObserverHandle* SetDeviceObserver(ObserverHandle* p, ImporterWrapper.IDeviceObserverRef t)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return p;
+    }
+
+    internal static unsafe ImporterWrapper.IDeviceObserverRef GetDeviceObserver(ObserverHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImporterWrapper.IDeviceObserverRef)gCHandle.Target;
+    }
+
+    internal static unsafe ImporterWrapper.IDeviceObserverRef PeekDeviceObserver(ObserverHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImporterWrapper.IDeviceObserverRef)gCHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe DiscObserverHandle* AllocDiscObserverHandle(DiscObserverHandle* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+        *(int*)p = (int)intPtr.ToPointer();
+        return p;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void FreeDiscObserverHandle(DiscObserverHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)p = checked((int)0L);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe DiscObserverHandle* SetDiscObserver(DiscObserverHandle* p, ImporterWrapper.DiscEventObserverRef t)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return p;
+    }
+
+    internal static unsafe ImporterWrapper.DiscEventObserverRef GetDiscObserver(DiscObserverHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImporterWrapper.DiscEventObserverRef)gCHandle.Target;
+    }
+
+    internal static unsafe ImporterWrapper.DiscEventObserverRef PeekDiscObserver(DiscObserverHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImporterWrapper.DiscEventObserverRef)gCHandle.Target;
+    }
+
+    internal static unsafe _Iterator_base* ResetIteratorBase(_Iterator_base* p)
+    {
+        *(int*)p = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe void NotifyUpdateInfoProgress(
+      ImporterWrapper.CDLNACallbackImpl* p,
+      UpdateInfoType errorcode,
+      uint num,
+      uint percent,
+      uint Remaintime,
+      int totalPercent)
+    {
+        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
+        GCHandle gCHandle1 = (GCHandle)intPtr1;
+        if (gCHandle1.Target == null)
+            return;
+        int *ptr = (int*)((IntPtr)p + 4);
+        IntPtr intPtr2 = new IntPtr(*ptr);
+        GCHandle gCHandle2 = (GCHandle)intPtr2;
+        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, num, percent, Remaintime, totalPercent);
+    }
+
+    internal static unsafe void NotifyServerStatus(ImporterWrapper.CDLNACallbackImpl* p, ServerStatus errorcode, uint num, uint percent)
+    {
+        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
+        GCHandle gCHandle1 = (GCHandle)intPtr1;
+        if (gCHandle1.Target == null)
+            return;
+        int *ptr = (int*)((IntPtr)p + 4);
+        IntPtr intPtr2 = new IntPtr(*ptr);
+        GCHandle gCHandle2 = (GCHandle)intPtr2;
+        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.serverStatus)errorcode, num, percent);
+    }
+
+    internal static unsafe void NotifyUpdateThumbnail(
+      ImporterWrapper.CDLNACallbackImpl* p,
+      UpdateInfoType errorcode,
+      int index,
+      ushort* thumbnailPath)
+    {
+        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
+        GCHandle gCHandle1 = (GCHandle)intPtr1;
+        if (gCHandle1.Target == null)
+            return;
+        int *ptr = (int*)((IntPtr)p + 4);
+        IntPtr intPtr2 = new IntPtr(*ptr);
+        GCHandle gCHandle2 = (GCHandle)intPtr2;
+        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, index, new string((char*)thumbnailPath));
+    }
+
+    internal static unsafe FileProp* CopyFileProperties(FileProp* p, FileProp* s)
+    {
+        bre((AtlHandle*)p, (AtlHandle*)s);
+        bre((AtlHandle*)((IntPtr)p + 4), (AtlHandle*)((IntPtr)s + 4));
+        bre((AtlHandle*)((IntPtr)p + 8), (AtlHandle*)((IntPtr)s + 8));
+        bre((AtlHandle*)((IntPtr)p + 12), (AtlHandle*)((IntPtr)s + 12));
+        bre((AtlHandle*)((IntPtr)p + 16), (AtlHandle*)((IntPtr)s + 16));
+        bre((AtlHandle*)((IntPtr)p + 20), (AtlHandle*)((IntPtr)s + 20));
+        bre((AtlHandle*)((IntPtr)p + 24), (AtlHandle*)((IntPtr)s + 24));
+        bre((AtlHandle*)((IntPtr)p + 28), (AtlHandle*)((IntPtr)s + 28));
+        bre((AtlHandle*)((IntPtr)p + 32), (AtlHandle*)((IntPtr)s + 32));
+        bre((AtlHandle*)((IntPtr)p + 36), (AtlHandle*)((IntPtr)s + 36));
+        bre((AtlHandle*)((IntPtr)p + 40), (AtlHandle*)((IntPtr)s + 40));
+        *(int*)((IntPtr)p + 44) = *(int*)((IntPtr)s + 44);
+        bre((AtlHandle*)((IntPtr)p + 48), (AtlHandle*)((IntPtr)s + 48));
+        bre((AtlHandle*)((IntPtr)p + 52), (AtlHandle*)((IntPtr)s + 52));
+        bre((AtlHandle*)((IntPtr)p + 56), (AtlHandle*)((IntPtr)s + 56));
+        bre((AtlHandle*)((IntPtr)p + 60), (AtlHandle*)((IntPtr)s + 60));
+        bre((AtlHandle*)((IntPtr)p + 64), (AtlHandle*)((IntPtr)s + 64));
+        bre((AtlHandle*)((IntPtr)p + 68), (AtlHandle*)((IntPtr)s + 68));
+        bre((AtlHandle*)((IntPtr)p + 72), (AtlHandle*)((IntPtr)s + 72));
+        bre((AtlHandle*)((IntPtr)p + 76), (AtlHandle*)((IntPtr)s + 76));
+        bre((AtlHandle*)((IntPtr)p + 80), (AtlHandle*)((IntPtr)s + 80));
+        *(int*)((IntPtr)p + 84) = *(int*)((IntPtr)s + 84);
+        return p;
+    }
+
+    internal static unsafe void NotifyStopProgram(ImporterWrapper.CDLNACallbackImpl* p, StopProgram errorcode)
+    {
+        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
+        GCHandle gCHandle1 = (GCHandle)intPtr1;
+        if (gCHandle1.Target == null)
+            return;
+        int *ptr = (int*)((IntPtr)p + 4);
+        IntPtr intPtr2 = new IntPtr(*ptr);
+        GCHandle gCHandle2 = (GCHandle)intPtr2;
+        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.stopProgram)errorcode);
+    }
+
+    internal static unsafe void NotifyUpdateRemaining(ImporterWrapper.CDLNACallbackImpl* p, UpdateInfoType errorcode, uint Remaintime)
+    {
+        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
+        GCHandle gCHandle1 = (GCHandle)intPtr1;
+        if (gCHandle1.Target == null)
+            return;
+        int *ptr = (int*)((IntPtr)p + 4);
+        IntPtr intPtr2 = new IntPtr(*ptr);
+        GCHandle gCHandle2 = (GCHandle)intPtr2;
+        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, Remaintime);
+    }
+
+    internal static unsafe ServerProp* CopyServerProperties(ServerProp* p, ServerProp* s)
+    {
+        bre((AtlHandle*)p, (AtlHandle*)s);
+        bre((AtlHandle*)((IntPtr)p + 4), (AtlHandle*)((IntPtr)s + 4));
+        bre((AtlHandle*)((IntPtr)p + 8), (AtlHandle*)((IntPtr)s + 8));
+        bre((AtlHandle*)((IntPtr)p + 12), (AtlHandle*)((IntPtr)s + 12));
+        return p;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe CallbackHandle* AllocCallbackHandle(CallbackHandle* p)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+        *(int*)p = (int)intPtr.ToPointer();
+        return p;
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe void FreeCallbackHandle(CallbackHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Free();
+        *(int*)p = checked((int)0L);
+    }
+
+    [DebuggerStepThrough]
+    internal static unsafe CallbackHandle* SetCallbackRef(CallbackHandle* p, ImporterWrapper.IDLNACallbackRef t)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        gCHandle.Target = t;
+        return p;
+    }
+
+    internal static unsafe ImporterWrapper.IDLNACallbackRef GetCallbackRef(CallbackHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImporterWrapper.IDLNACallbackRef)gCHandle.Target;
+    }
+
+    internal static unsafe ImporterWrapper.IDLNACallbackRef PeekCallbackRef(CallbackHandle* p)
+    {
+        IntPtr intPtr = new IntPtr(*(int*)p);
+        GCHandle gCHandle = (GCHandle)intPtr;
+        return (ImporterWrapper.IDLNACallbackRef)gCHandle.Target;
+    }
+
+    internal static unsafe FileVectorIterator* FileVectorBegin(FileVector* p, FileVectorIterator* s)
+    {
+        FileProp* fileProp = (FileProp*)*(int*)((IntPtr)p + 4);
+        *(int*)s = checked((int)0L);
+        if (!((uint)fileProp <= (uint)*(int*)((IntPtr)p + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)s = (int)p;
+        *(int*)((IntPtr)s + 4) = (int)fileProp;
+        return s;
+    }
+
+    internal static unsafe FileVectorIterator* FileVectorEnd(FileVector* p, FileVectorIterator* s)
+    {
+        FileProp* fileProp = (FileProp*)*(int*)((IntPtr)p + 8);
+        *(int*)s = checked((int)0L);
+        if ((uint)*(int*)((IntPtr)p + 4) > (uint)fileProp)
+            _invalid_parameter_noinfo();
+        *(int*)s = (int)p;
+        *(int*)((IntPtr)s + 4) = (int)fileProp;
+        return s;
+    }
+
+    internal static unsafe FileVectorIterator* ResetFileIterator(FileVectorIterator* p)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool FileConstIteratorEquals(FileVectorConstIterator* p, FileVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        return (*(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4) ? 1 : 0) == 0;
+    }
+
+    internal static unsafe ServerVectorIterator* ServerVectorBegin(ServerVector* p, ServerVectorIterator* s)
+    {
+        ServerProp* serverProp = (ServerProp*)*(int*)((IntPtr)p + 4);
+        *(int*)s = checked((int)0L);
+        if (!((uint)serverProp <= (uint)*(int*)((IntPtr)p + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)s = (int)p;
+        *(int*)((IntPtr)s + 4) = (int)serverProp;
+        return s;
+    }
+
+    internal static unsafe ServerVectorIterator* ServerVectorEnd(ServerVector* p, ServerVectorIterator* s)
+    {
+        ServerProp* serverProp = (ServerProp*)*(int*)((IntPtr)p + 8);
+        *(int*)s = checked((int)0L);
+        if ((uint)*(int*)((IntPtr)p + 4) > (uint)serverProp)
+            _invalid_parameter_noinfo();
+        *(int*)s = (int)p;
+        *(int*)((IntPtr)s + 4) = (int)serverProp;
+        return s;
+    }
+
+    internal static unsafe uint ServerVectorSize(ServerVector* p)
+    {
+        uint num = (uint)*(int*)((IntPtr)p + 4);
+        int num1;
+        if (num == 0U)
+        {
+            num1 = checked((int)0L);
+        }
+        else
+        {
+            int num2 = *(int*)((IntPtr)p + 8) - (int)num;
+            num1 = num2 >> 4;
+        }
+        return (uint)num1;
+    }
+
+    internal static unsafe ServerVectorIterator* ResetServerIterator(ServerVectorIterator* p)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ServerConstIteratorEquals(ServerVectorConstIterator* p, ServerVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        return (*(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4) ? 1 : 0) == 0;
+    }
+
+    internal static unsafe NodeList.iterator* NodeListBegin(NodeList* p, NodeList.iterator* s)
+    {
+        *(int*)((IntPtr)s + 4) = *(int*)((IntPtr)p + 4);
+        *(int*)s = (int)p;
+        return s;
+    }
+
+    internal static unsafe uint NodeListSize(NodeList* p) => (uint)*(int*)((IntPtr)p + 8);
+
+    internal static unsafe NodeList.iterator* ResetNodeIterator(NodeList.iterator* p)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool NodeConstIteratorEquals(NodeList.const_iterator* p, NodeList.const_iterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        return (*(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4) ? 1 : 0) == 0;
+    }
+
+    internal static unsafe FileVectorIterator* MakeFileIterator(FileVectorIterator* p, FileProp* _Ptr, _Container_base* _Pvector)
+    {
+        *(int*)p = checked((int)0L);
+        if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Pvector;
+        *(int*)((IntPtr)p + 4) = (int)_Ptr;
+        return p;
+    }
+
+    internal static unsafe FileVectorConstIterator* ResetFileConstIterator(FileVectorConstIterator* p)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool FileConstIteratorSame(FileVectorConstIterator* p, FileVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        return *(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4);
+    }
+
+    internal static unsafe ServerVectorIterator* MakeServerIterator(ServerVectorIterator* p, ServerProp* _Ptr, _Container_base* _Pvector)
+    {
+        *(int*)p = checked((int)0L);
+        if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Pvector;
+        *(int*)((IntPtr)p + 4) = (int)_Ptr;
+        return p;
+    }
+
+    internal static unsafe ServerVectorConstIterator* ResetServerConstIterator(ServerVectorConstIterator* p)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ServerConstIteratorSame(ServerVectorConstIterator* p, ServerVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        return *(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4);
+    }
+
+    internal static unsafe ha._Node** NodeListHead(NodeList* p) => (ha._Node**)*(int*)((IntPtr)p + 4);
+
+    internal static unsafe NodeList.iterator* MakeNodeIterator(NodeList.iterator* p, ha._Node* _Pnode, NodeList* _Plist)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = (int)_Pnode;
+        if (_Plist == null)
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Plist;
+        return p;
+    }
+
+    internal static unsafe NodeList.iterator* NodeIteratorNext(NodeList.iterator* p)
+    {
+        art((NodeList.const_iterator*)p);
+        return p;
+    }
+
+    internal static unsafe NodeList.const_iterator* ResetNodeConstIterator(NodeList.const_iterator* p)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool NodeConstIteratorSame(NodeList.const_iterator* p, NodeList.const_iterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        return *(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4);
+    }
+
+    internal static unsafe NodeAllocator* ResetNodeAllocator(NodeAllocator* p)
+    {
+        *(int*)p = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe NodePtrAllocator* ResetNodePtrAllocator(NodePtrAllocator* p)
+    {
+        *(int*)p = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe NodeRefAllocator* ResetNodeRefAllocator(NodeRefAllocator* p)
+    {
+        *(int*)p = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe FileVectorConstIterator* MakeFileConstIterator(FileVectorConstIterator* p, FileProp* _Ptr, _Container_base* _Pvector)
+    {
+        *(int*)p = checked((int)0L);
+        if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Pvector;
+        *(int*)((IntPtr)p + 4) = (int)_Ptr;
+        return p;
+    }
+
+    internal static unsafe ServerVectorConstIterator* MakeServerConstIterator(ServerVectorConstIterator* p, ServerProp* _Ptr, _Container_base* _Pvector)
+    {
+        *(int*)p = checked((int)0L);
+        if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Pvector;
+        *(int*)((IntPtr)p + 4) = (int)_Ptr;
+        return p;
+    }
+
+    internal static unsafe ha._Node** NodeToHeadPtr(ha._Node* _Pnode) => (ha._Node**)_Pnode;
+
+    internal static unsafe NodeValueView* NodeToValueView(ha._Node* _Pnode) => (NodeValueView*)((IntPtr)_Pnode + 12);
+
+    internal static unsafe NodeList.const_iterator* MakeNodeConstIterator(NodeList.const_iterator* p, ha._Node* _Pnode, NodeList* _Plist)
+    {
+        *(int*)p = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = (int)_Pnode;
+        if (_Plist == null)
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Plist;
+        return p;
+    }
+
+    internal static unsafe NodeList.const_iterator* NodeConstIteratorNext(NodeList.const_iterator* p)
+    {
+        art(p);
+        return p;
+    }
+
+    internal static unsafe sbyte* NodeIsNilFlag(ha._Node* _Pnode) => (sbyte*)((IntPtr)_Pnode + 21);
+
+    internal static unsafe ha._Node** NodeLeftLink(ha._Node* _Pnode) => (ha._Node**)((IntPtr)_Pnode + 4);
+
+    internal static unsafe ha._Node** NodeRightLink(ha._Node* _Pnode) => (ha._Node**)((IntPtr)_Pnode + 8);
+
+    internal static unsafe PropertyVector* ResetPropertyVector(PropertyVector* p)
+    {
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)((IntPtr)p + 8) = checked((int)0L);
+        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe void DisposePropertyVector(PropertyVector* p) => ReleasePropertyVector(p);
+
+    internal static unsafe FileVector* ResetFileVector(FileVector* p)
+    {
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)((IntPtr)p + 8) = checked((int)0L);
+        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe void DisposeFileVector(FileVector* p) => ReleaseFileVector(p);
+
+    internal static unsafe uint PropertyVectorCapacity(PropertyVector* p)
+    {
+        uint num = (uint)*(int*)((IntPtr)p + 4);
+        int num1;
+        if (num == 0U)
+        {
+            num1 = checked((int)0L);
+        }
+        else
+        {
+            int num2 = *(int*)((IntPtr)p + 12) - (int)num;
+            num1 = num2 / 56;
+        }
+        return (uint)num1;
+    }
+
+    internal static unsafe PropertyVectorIterator* PropertyVectorEnd(PropertyVector* p, PropertyVectorIterator* s)
+    {
+        PropertyDL* propertyDl = (PropertyDL*)*(int*)((IntPtr)p + 8);
+        *(int*)s = checked((int)0L);
+        if ((uint)*(int*)((IntPtr)p + 4) > (uint)propertyDl)
+            _invalid_parameter_noinfo();
+        *(int*)s = (int)p;
+        *(int*)((IntPtr)s + 4) = (int)propertyDl;
+        return s;
+    }
+
+    internal static unsafe uint PropertyVectorSize(PropertyVector* p)
+    {
+        uint num = (uint)*(int*)((IntPtr)p + 4);
+        int num1;
+        if (num == 0U)
+        {
+            num1 = checked((int)0L);
+        }
+        else
+        {
+            int num2 = *(int*)((IntPtr)p + 8) - (int)num;
+            num1 = num2 / 56;
+        }
+        return (uint)num1;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ReservePropertyVector(PropertyVector* p, uint _Capacity)
+    {
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)((IntPtr)p + 8) = checked((int)0L);
+        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        if (_Capacity == 0U)
+            return false;
+        if (_Capacity > 76695844U)
+            atc();
+        PropertyDL* propertyDl = ate((PropertyAllocator*)p, _Capacity);
+        *(int*)((IntPtr)p + 4) = (int)propertyDl;
+        *(int*)((IntPtr)p + 8) = (int)propertyDl;
+        *(int*)((IntPtr)p + 12) = unchecked((int)(_Capacity * 56L + (long)propertyDl));
+        return true;
+    }
+
+    internal static unsafe void ReleasePropertyVector(PropertyVector* p)
+    {
+        uint num1 = (uint)*(int*)((IntPtr)p + 4);
+        if (num1 != 0U)
+        {
+            int num2 = *(int*)((IntPtr)p + 8);
+            PropertyDL* propertyDl = (PropertyDL*)num1;
+            if ((int)propertyDl != num2)
+            {
+                do
+                {
+                    arz(propertyDl);
+                    propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
+                }
+                while ((int)propertyDl != num2);
+            }
+            delete((void*)*(int*)((IntPtr)p + 4));
+        }
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)((IntPtr)p + 8) = checked((int)0L);
+        *(int*)((IntPtr)p + 12) = checked((int)0L);
+    }
+
+    internal static unsafe PropertyAllocatorPair* InitPropertyAllocatorPair(PropertyAllocatorPair* p, PropertyAllocator* _Al) => p;
+
+    internal static unsafe PropertyAllocator* ResetPropertyAllocator(PropertyAllocator* p) => p;
+
+    [SpecialName]
+    internal static unsafe PropertyAllocator* AssignPropertyAllocator(PropertyAllocator* p, PropertyAllocator* s) => p;
+
+    internal static unsafe uint FileVectorCapacity(FileVector* p)
+    {
+        uint num = (uint)*(int*)((IntPtr)p + 4);
+        int num1;
+        if (num == 0U)
+        {
+            num1 = checked((int)0L);
+        }
+        else
+        {
+            int num2 = *(int*)((IntPtr)p + 12) - (int)num;
+            num1 = num2 / 88;
+        }
+        return (uint)num1;
+    }
+
+    internal static unsafe uint FileVectorSize(FileVector* p)
+    {
+        uint num = (uint)*(int*)((IntPtr)p + 4);
+        int num1;
+        if (num == 0U)
+        {
+            num1 = checked((int)0L);
+        }
+        else
+        {
+            int num2 = *(int*)((IntPtr)p + 8) - (int)num;
+            num1 = num2 / 88;
+        }
+        return (uint)num1;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ReserveFileVector(FileVector* p, uint _Capacity)
+    {
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)((IntPtr)p + 8) = checked((int)0L);
+        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        if (_Capacity == 0U)
+            return false;
+        if (_Capacity > 48806446U)
+            ati();
+        FileProp* fileProp = atk((FileAllocator*)p, _Capacity);
+        *(int*)((IntPtr)p + 4) = (int)fileProp;
+        *(int*)((IntPtr)p + 8) = (int)fileProp;
+        *(int*)((IntPtr)p + 12) = unchecked((int)(_Capacity * 88L + (long)fileProp));
+        return true;
+    }
+
+    internal static unsafe void ReleaseFileVector(FileVector* p)
+    {
+        uint num1 = (uint)*(int*)((IntPtr)p + 4);
+        if (num1 != 0U)
+        {
+            int num2 = *(int*)((IntPtr)p + 8);
+            FileProp* fileProp = (FileProp*)num1;
+            if ((int)fileProp != num2)
+            {
+                do
+                {
+                    apw(fileProp);
+                    fileProp = (FileProp*)((IntPtr)fileProp + 88);
+                }
+                while ((int)fileProp != num2);
+            }
+            delete((void*)*(int*)((IntPtr)p + 4));
+        }
+        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)((IntPtr)p + 8) = checked((int)0L);
+        *(int*)((IntPtr)p + 12) = checked((int)0L);
+    }
+
+    internal static unsafe FileAllocatorPair* InitFileAllocatorPair(FileAllocatorPair* p, FileAllocator* _Al) => p;
+
+    internal static unsafe FileAllocator* ResetFileAllocator(FileAllocator* p) => p;
+
+    [SpecialName]
+    internal static unsafe FileAllocator* AssignFileAllocator(FileAllocator* p, FileAllocator* s) => p;
+
+    internal static unsafe PropertyVectorIterator* PropertyVectorBegin(PropertyVector* p, PropertyVectorIterator* s)
+    {
+        PropertyDL* propertyDl = (PropertyDL*)*(int*)((IntPtr)p + 4);
+        *(int*)s = checked((int)0L);
+        if (!((uint)*(int*)((IntPtr)p + 8) >= (uint)propertyDl))
+            _invalid_parameter_noinfo();
+        *(int*)s = (int)p;
+        *(int*)((IntPtr)s + 4) = (int)propertyDl;
+        return s;
+    }
+
+    internal static unsafe uint PropertyVectorMaxSize(PropertyVector* p) => 76695844U;
+
+    internal static unsafe void DestroyPropertyRange(PropertyVector* p, PropertyDL* _First, PropertyDL* _Last)
+    {
+        PropertyDL* propertyDl = _First;
+        if (checked((long)propertyDl) == unchecked((long)_Last))
+            return;
+        do
+        {
+            arz(propertyDl);
+            propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
+        }
+        while (checked((long)propertyDl) != unchecked((long)_Last));
+    }
+
+    internal static unsafe void DeallocatePropertyBlock(PropertyAllocator* p, PropertyDL* _Ptr, uint unnamed_param_3) => delete(_Ptr);
+
+    internal static unsafe uint FileVectorMaxSize(FileVector* p) => 48806446U;
+
+    internal static unsafe void DestroyFileRange(FileVector* p, FileProp* _First, FileProp* _Last)
+    {
+        FileProp* fileProp = _First;
+        if (checked((long)fileProp) == unchecked((long)_Last))
+            return;
+        do
+        {
+            apw(fileProp);
+            fileProp = (FileProp*)((IntPtr)fileProp + 88);
+        }
+        while (checked((long)fileProp) != unchecked((long)_Last));
+    }
+
+    internal static unsafe void DeallocateFileBlock(FileAllocator* p, FileProp* _Ptr, uint unnamed_param_3) => delete(_Ptr);
+
+    internal static unsafe PropertyVectorIterator* MakePropertyIterator(PropertyVectorIterator* p, PropertyDL* _Ptr, _Container_base* _Pvector)
+    {
+        *(int*)p = checked((int)0L);
+        if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Pvector;
+        *(int*)((IntPtr)p + 4) = (int)_Ptr;
+        return p;
+    }
+
+    internal static unsafe int PropertyIteratorDistance(PropertyVectorIterator* p, PropertyVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        int num1 = *(int*)((IntPtr)p + 4);
+        int num2 = *(int*)((IntPtr)_Right + 4);
+        int num3 = num1 - num2;
+        return num3 / 56;
+    }
+
+    internal static unsafe int FileIteratorDistance(FileVectorIterator* p, FileVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        int num1 = *(int*)((IntPtr)p + 4);
+        int num2 = *(int*)((IntPtr)_Right + 4);
+        int num3 = num1 - num2;
+        return num3 / 88;
+    }
+
+    internal static unsafe uint PropertyAllocatorMaxSize(PropertyAllocator* p) => 76695844U;
+
+    internal static unsafe uint FileAllocatorMaxSize(FileAllocator* p) => 48806446U;
+
+    internal static unsafe PropertyVectorConstIterator* MakePropertyConstIterator(PropertyVectorConstIterator* p, PropertyDL* _Ptr, _Container_base* _Pvector)
+    {
+        *(int*)p = checked((int)0L);
+        if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
+            _invalid_parameter_noinfo();
+        *(int*)p = (int)_Pvector;
+        *(int*)((IntPtr)p + 4) = (int)_Ptr;
+        return p;
+    }
+
+    internal static unsafe int PropertyConstIteratorDistance(PropertyVectorConstIterator* p, PropertyVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        int num1 = *(int*)((IntPtr)p + 4);
+        int num2 = *(int*)((IntPtr)_Right + 4);
+        int num3 = num1 - num2;
+        return num3 / 56;
+    }
+
+    internal static unsafe int FileConstIteratorDistance(FileVectorConstIterator* p, FileVectorConstIterator* _Right)
+    {
+        if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
+            _invalid_parameter_noinfo();
+        int num1 = *(int*)((IntPtr)p + 4);
+        int num2 = *(int*)((IntPtr)_Right + 4);
+        int num3 = num1 - num2;
+        return num3 / 88;
+    }
+
+    internal static unsafe PropertyVectorCore* ResetPropertyCore(PropertyVectorCore* p)
+    {
+        *(int*)p = checked((int)0L);
+        return p;
+    }
+
+    internal static unsafe void DestroyPropertyRangeAlloc(PropertyDL* _First, PropertyDL* _Last, PropertyAllocator* _Al)
+    {
+        PropertyDL* propertyDl = _First;
+        if (checked((long)propertyDl) == unchecked((long)_Last))
+            return;
+        do
+        {
+            arz(propertyDl);
+            propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
+        }
+        while (checked((long)propertyDl) != unchecked((long)_Last));
+    }
+
+    internal static unsafe void FillPropertyRange(PropertyDL* _First, PropertyDL* _Last, PropertyDL* _Val)
+    {
+        PropertyDL* propertyDl = _First;
+        if (checked((long)propertyDl) == unchecked((long)_Last))
+            return;
+        do
+        {
+            avd(propertyDl, _Val);
+            propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
+        }
+        while (checked((long)propertyDl) != unchecked((long)_Last));
+    }
+}
