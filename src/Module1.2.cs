@@ -122,37 +122,37 @@ internal partial class Module1
 
     internal static void ResetPendingCount()
     {
-        pendingCount = 0;
+        PendingCount = 0;
     }
 
     internal static void ResetExitGuard()
     {
-        exitGuard = 0;
+        RetryCount = 0;
     }
 
     internal static void ClearInitializedFlag()
     {
-        initializedFlag = false;
+        IsBusy = false;
     }
 
     internal static void ResetPrimaryProgressState()
     {
-        primaryProgressState = Progress.State.Uninitialized;
+        CurrentState = Progress.State.Uninitialized;
     }
 
     internal static void ResetSecondaryProgressState()
     {
-        secondaryProgressState = Progress.State.Uninitialized;
+        PreviousState = Progress.State.Uninitialized;
     }
 
     internal static void ResetTertiaryProgressState()
     {
-        tertiaryProgressState = Progress.State.Uninitialized;
+        TargetState = Progress.State.Uninitialized;
     }
 
     internal static void ResetStartProgressState()
     {
-        startProgressState = Progress.State.Uninitialized;
+        LastState = Progress.State.Uninitialized;
     }
 
     internal unsafe static void ReportDefaultAppDomainLoadFailure(LanguageSupport* p)
@@ -165,12 +165,12 @@ internal partial class Module1
     internal unsafe static void RegisterUnloadEvents(LanguageSupport* p)
     {
         SetGcHandleTarget((GcStringHandle*)p, "The C++ module failed to load during registration for the unload events.\n");
-        RegisterUnloadHandler(new EventHandler(OnProcessExit));
+        RegisterExitHandler(new EventHandler(OnProcessExit));
     }
 
     internal static void InvokeAppExitCallback()
     {
-        _app_exit_callback();
+        RunAppDomainExitList();
     }
 
     internal unsafe static int RunExitCleanup(void* cookie)
@@ -191,10 +191,10 @@ internal partial class Module1
     [PrePrepareMethod]
     internal static void OnProcessExit(object source, EventArgs arguments)
     {
-        if (pendingCount != 0 && Interlocked.Exchange(ref exitGuard, 1) == 0)
+        if (PendingCount != 0 && Interlocked.Exchange(ref RetryCount, 1) == 0)
         {
             var value = Interlocked.Decrement(ref activeCount) == 0;
-            _app_exit_callback();
+            RunAppDomainExitList();
             if (value)
             {
                 ReleaseModule();
@@ -386,12 +386,12 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetLogicErrorMessage(std.logic_error* p)
     {
-        return GetCString((std.NarrowString*)((nint)p + 12));
+        return GetStringBuffer((std.NativeString*)((nint)p + 12));
     }
 
     internal unsafe static sbyte* GetRuntimeErrorMessage(std.runtime_error* p)
     {
-        return GetCString((std.NarrowString*)((nint)p + 12));
+        return GetStringBuffer((std.NativeString*)((nint)p + 12));
     }
 
     internal unsafe static void* GetPlexData(CPlex* p)
@@ -597,7 +597,7 @@ internal partial class Module1
         *(int*)((nint)p + 36 + 16) = 0;
         *(int*)((nint)p + 36 + 8) = 0;
         *(int*)((nint)p + 36 + 4) = 0;
-        FreePlexChain(*(int*)((nint)p + 36 + 20));
+        FreePlex((CPlex*)*(int*)((nint)p + 36 + 20));
         *(int*)((nint)p + 36 + 20) = 0;
     }
 
@@ -665,8 +665,8 @@ internal partial class Module1
 
     internal unsafe static tagRECORD_SECTION_EXPORTER* CopyRecordSectionExporter(tagRECORD_SECTION_EXPORTER* p, tagRECORD_SECTION_EXPORTER* recordSection)
     {
-        CopyAtlHandle((ATL.AtlHandle*)p, (ATL.AtlHandle*)recordSection);
-        CopyAtlHandle((ATL.AtlHandle*)((nint)p + 4), (ATL.AtlHandle*)((nint)recordSection + 4));
+        CopyValue((ATL.AtlHandle*)p, (ATL.AtlHandle*)recordSection);
+        CopyValue((ATL.AtlHandle*)((nint)p + 4), (ATL.AtlHandle*)((nint)recordSection + 4));
         return p;
     }
 
@@ -677,7 +677,7 @@ internal partial class Module1
 
     internal unsafe static VideoInput* CopyVideoInput(VideoInput* p, VideoInput* s)
     {
-        CopyAtlHandle((ATL.AtlHandle*)p, (ATL.AtlHandle*)s);
+        CopyValue((ATL.AtlHandle*)p, (ATL.AtlHandle*)s);
         *(int*)((nint)p + 4) = *(int*)((nint)s + 4);
         return p;
     }
@@ -829,7 +829,7 @@ internal partial class Module1
         *(int*)((nint)p + 16) = 0;
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 4) = 0;
-        FreePlexChain(*(int*)((nint)p + 20));
+        FreePlex((CPlex*)*(int*)((nint)p + 20));
         *(int*)((nint)p + 20) = 0;
     }
 
@@ -860,7 +860,7 @@ internal partial class Module1
         *(int*)((nint)p + 16) = 0;
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 4) = 0;
-        FreePlexChain(*(int*)((nint)p + 20));
+        FreePlex((CPlex*)*(int*)((nint)p + 20));
         *(int*)((nint)p + 20) = 0;
     }
 
@@ -916,7 +916,7 @@ internal partial class Module1
             {
                 var num = ((i < 134217727u) ? i : 134217727u);
                 var bytes = num * 16;
-                WriteArchive(ar, ptr, bytes);
+                WriteArchiveBytes(ar, ptr, bytes);
                 i -= num;
                 ptr = (tagSplitInfo*)((nint)ptr + (int)bytes);
             }
@@ -928,9 +928,9 @@ internal partial class Module1
         {
             uint num2 = ((i2 < 134217727u) ? i2 : 134217727u);
             var num3 = num2 * 16;
-            if (ReadArchive(ar, ptr2, num3) != num3)
+            if (ReadArchiveBytes(ar, ptr2, num3) != num3)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(3, null);
                 return;
             }
             i2 -= num2;
@@ -955,7 +955,7 @@ internal partial class Module1
         *(int*)((nint)p + 16) = 0;
         *(int*)((nint)p + 8) = 0;
         *(int*)((nint)p + 4) = 0;
-        FreePlexChain(*(int*)((nint)p + 20));
+        FreePlex((CPlex*)*(int*)((nint)p + 20));
         *(int*)((nint)p + 20) = 0;
     }
 
@@ -972,7 +972,7 @@ internal partial class Module1
             while (num > 0)
             {
                 uint num2 = ((num < 268435455u) ? num : 268435455u);
-                WriteArchive(ar, ptr, num2 * 8);
+                WriteArchiveBytes(ar, ptr, num2 * 8);
                 num -= num2;
                 ptr = (VideoInput*)((nint)ptr + (int)(num2 * 8));
             }
@@ -984,9 +984,9 @@ internal partial class Module1
         {
             var num3 = ((nCount2 < 268435455u) ? nCount2 : 268435455u);
             var num4 = num3 * 8;
-            if (ReadArchive(ar, vi2, num4) != num4)
+            if (ReadArchiveBytes(ar, vi2, num4) != num4)
             {
-                AfxThrowArchiveException(3, 0);
+                AfxThrowArchiveException(3, null);
                 return;
             }
             nCount2 -= num3;
@@ -1033,9 +1033,9 @@ internal partial class Module1
 
     internal unsafe static void WriteArchiveBuffer(CArchive* p, void* lpBuf, uint nCount)
     {
-        if (ReadArchive(p, lpBuf, nCount) != nCount)
+        if (ReadArchiveBytes(p, lpBuf, nCount) != nCount)
         {
-            AfxThrowArchiveException(3, 0);
+            AfxThrowArchiveException(3, null);
         }
     }
 
@@ -1064,7 +1064,7 @@ internal partial class Module1
 
     internal unsafe static void UnlockSingleLock(CSingleLock* p)
     {
-        ReleaseLock(p);
+        UnlockSyncObject(p);
     }
 
     [DebuggerStepThrough]
@@ -1127,4 +1127,166 @@ internal partial class Module1
         *(int*)p = 0;
     }
 
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+
+    internal static __enative_startup_state __native_startup_state;
+
+    internal static bool primaryInitialized;
+
+    internal static bool secondaryInitialized;
+
+    internal static bool crtExitPending;
+
+    internal static bool exitFlag;
+
+    internal static bool atexitInitialized;
+
+    internal static int activeCount;
+
+    internal static unsafe delegate*<void>* exitListBegin;
+
+    internal static unsafe delegate*<void>* exitListEnd;
+
+    internal static uint exitListSize;
+
+    internal static class ThisModule
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsPrimaryStartupRequired()
+    {
+        return true;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsSecondaryStartupRequired()
+    {
+        return true;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsAtexitInitialized()
+    {
+        return atexitInitialized;
+    }
+
+    internal static void InitializeAtexit()
+    {
+        atexitInitialized = true;
+    }
+
+    internal static void InitializeDefaultAppDomain()
+    {
+        _initatexit_app_domain();
+    }
+
+    internal unsafe static void InitializeModule(LanguageSupport* p)
+    {
+        _initatexit_m();
+        ReportDefaultAppDomainLoadFailure(p);
+        RegisterUnloadEvents(p);
+        primaryInitialized = true;
+        secondaryInitialized = true;
+        PendingCount = 1;
+    }
+
+    internal unsafe static void ReleaseModule()
+    {
+        RunExitCleanup(null);
+    }
+
+    internal static void ThrowModuleLoadException(string message, Exception innerException)
+    {
+        throw new System.IO.FileLoadException(message, innerException);
+    }
+
+    internal static void ThrowModuleUninitializationException(Exception innerException, Exception nestedException)
+    {
+        throw new System.IO.FileLoadException("The C++ module failed to unload.\n", nestedException ?? innerException);
+    }
+
+    /// <summary>
+    /// Adds function to the application domain's exit list; returns -1 when the list is full or
+    /// not set up.
+    /// </summary>
+    internal unsafe static int _atexit_m_appdomain(delegate*<void> function)
+    {
+        var begin = (delegate*<void>*)_decode_pointer(__onexitbegin_app_domain);
+        var end = (delegate*<void>*)_decode_pointer(__onexitend_app_domain);
+        if (begin == null || end - begin >= __exit_list_size_app_domain)
+        {
+            return -1;
+        }
+        *end = function;
+        __onexitend_app_domain = (delegate*<void>*)_encode_pointer(end + 1);
+        return 0;
+    }
+
+    /// <summary>
+    /// Calls the functions of an exit list, last added first. Each is taken off the list before it
+    /// runs, so a function that runs the list again does not call itself.
+    /// </summary>
+    internal unsafe static void RunExitList(delegate*<void>* begin, ref delegate*<void>* end)
+    {
+        var first = (delegate*<void>*)_decode_pointer(begin);
+        var last = (delegate*<void>*)_decode_pointer(end);
+        while (first != null && last > first)
+        {
+            last--;
+            end = (delegate*<void>*)_encode_pointer(last);
+            (*last)();
+        }
+    }
+
+    internal unsafe static void RunAppDomainExitList()
+    {
+        RunExitList(__onexitbegin_app_domain, ref __onexitend_app_domain);
+    }
+
+    internal unsafe static void _exit_callback()
+    {
+        RunExitList(exitListBegin, ref exitListEnd);
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void StoreValue(GcValueHandle* p, object value)
+    {
+        *(int*)p = (int)GCHandle.ToIntPtr(GCHandle.Alloc(value));
+    }
+
+    internal unsafe static void ReleaseAtlHandle(ATL.AtlHandle* p)
+    {
+        ReleaseStringValue((ATL.NativeStringValue*)p);
+    }
+
+    internal static void ThrowLengthError()
+    {
+        throw new ArgumentOutOfRangeException("_Count", "vector<T> too long");
+    }
+
+    internal unsafe static uint* AllocateStdBuffer(std.ElementTraits* p, uint _Count)
+    {
+        return (uint*)@new(_Count * 4);
+    }
+
+    internal unsafe static LMediaFormat* CopyConstructMediaFormat(LMediaFormat* p, LMediaFormat* s)
+    {
+        Buffer.MemoryCopy(s, p, 48, 48);
+        return p;
+    }
+
+    internal unsafe static LVideoFormat* CopyConstructVideoFormat(LVideoFormat* p, LVideoFormat* s)
+    {
+        Buffer.MemoryCopy(s, p, 112, 112);
+        return p;
+    }
+
+    internal unsafe static LAudioFormat* CopyConstructAudioFormat(LAudioFormat* p, LAudioFormat* s)
+    {
+        Buffer.MemoryCopy(s, p, 88, 88);
+        return p;
+    }
 }

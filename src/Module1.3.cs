@@ -124,27 +124,27 @@ internal partial class Module1
 
     internal static unsafe FileProp* CopyFileProperties(FileProp* p, FileProp* s)
     {
-        bre((AtlHandle*)p, (AtlHandle*)s);
-        bre((AtlHandle*)((IntPtr)p + 4), (AtlHandle*)((IntPtr)s + 4));
-        bre((AtlHandle*)((IntPtr)p + 8), (AtlHandle*)((IntPtr)s + 8));
-        bre((AtlHandle*)((IntPtr)p + 12), (AtlHandle*)((IntPtr)s + 12));
-        bre((AtlHandle*)((IntPtr)p + 16), (AtlHandle*)((IntPtr)s + 16));
-        bre((AtlHandle*)((IntPtr)p + 20), (AtlHandle*)((IntPtr)s + 20));
-        bre((AtlHandle*)((IntPtr)p + 24), (AtlHandle*)((IntPtr)s + 24));
-        bre((AtlHandle*)((IntPtr)p + 28), (AtlHandle*)((IntPtr)s + 28));
-        bre((AtlHandle*)((IntPtr)p + 32), (AtlHandle*)((IntPtr)s + 32));
-        bre((AtlHandle*)((IntPtr)p + 36), (AtlHandle*)((IntPtr)s + 36));
-        bre((AtlHandle*)((IntPtr)p + 40), (AtlHandle*)((IntPtr)s + 40));
+        CopyValue((AtlHandle*)p, (AtlHandle*)s);
+        CopyValue((AtlHandle*)((IntPtr)p + 4), (AtlHandle*)((IntPtr)s + 4));
+        CopyValue((AtlHandle*)((IntPtr)p + 8), (AtlHandle*)((IntPtr)s + 8));
+        CopyValue((AtlHandle*)((IntPtr)p + 12), (AtlHandle*)((IntPtr)s + 12));
+        CopyValue((AtlHandle*)((IntPtr)p + 16), (AtlHandle*)((IntPtr)s + 16));
+        CopyValue((AtlHandle*)((IntPtr)p + 20), (AtlHandle*)((IntPtr)s + 20));
+        CopyValue((AtlHandle*)((IntPtr)p + 24), (AtlHandle*)((IntPtr)s + 24));
+        CopyValue((AtlHandle*)((IntPtr)p + 28), (AtlHandle*)((IntPtr)s + 28));
+        CopyValue((AtlHandle*)((IntPtr)p + 32), (AtlHandle*)((IntPtr)s + 32));
+        CopyValue((AtlHandle*)((IntPtr)p + 36), (AtlHandle*)((IntPtr)s + 36));
+        CopyValue((AtlHandle*)((IntPtr)p + 40), (AtlHandle*)((IntPtr)s + 40));
         *(int*)((IntPtr)p + 44) = *(int*)((IntPtr)s + 44);
-        bre((AtlHandle*)((IntPtr)p + 48), (AtlHandle*)((IntPtr)s + 48));
-        bre((AtlHandle*)((IntPtr)p + 52), (AtlHandle*)((IntPtr)s + 52));
-        bre((AtlHandle*)((IntPtr)p + 56), (AtlHandle*)((IntPtr)s + 56));
-        bre((AtlHandle*)((IntPtr)p + 60), (AtlHandle*)((IntPtr)s + 60));
-        bre((AtlHandle*)((IntPtr)p + 64), (AtlHandle*)((IntPtr)s + 64));
-        bre((AtlHandle*)((IntPtr)p + 68), (AtlHandle*)((IntPtr)s + 68));
-        bre((AtlHandle*)((IntPtr)p + 72), (AtlHandle*)((IntPtr)s + 72));
-        bre((AtlHandle*)((IntPtr)p + 76), (AtlHandle*)((IntPtr)s + 76));
-        bre((AtlHandle*)((IntPtr)p + 80), (AtlHandle*)((IntPtr)s + 80));
+        CopyValue((AtlHandle*)((IntPtr)p + 48), (AtlHandle*)((IntPtr)s + 48));
+        CopyValue((AtlHandle*)((IntPtr)p + 52), (AtlHandle*)((IntPtr)s + 52));
+        CopyValue((AtlHandle*)((IntPtr)p + 56), (AtlHandle*)((IntPtr)s + 56));
+        CopyValue((AtlHandle*)((IntPtr)p + 60), (AtlHandle*)((IntPtr)s + 60));
+        CopyValue((AtlHandle*)((IntPtr)p + 64), (AtlHandle*)((IntPtr)s + 64));
+        CopyValue((AtlHandle*)((IntPtr)p + 68), (AtlHandle*)((IntPtr)s + 68));
+        CopyValue((AtlHandle*)((IntPtr)p + 72), (AtlHandle*)((IntPtr)s + 72));
+        CopyValue((AtlHandle*)((IntPtr)p + 76), (AtlHandle*)((IntPtr)s + 76));
+        CopyValue((AtlHandle*)((IntPtr)p + 80), (AtlHandle*)((IntPtr)s + 80));
         *(int*)((IntPtr)p + 84) = *(int*)((IntPtr)s + 84);
         return p;
     }
@@ -175,10 +175,10 @@ internal partial class Module1
 
     internal static unsafe ServerProp* CopyServerProperties(ServerProp* p, ServerProp* s)
     {
-        bre((AtlHandle*)p, (AtlHandle*)s);
-        bre((AtlHandle*)((IntPtr)p + 4), (AtlHandle*)((IntPtr)s + 4));
-        bre((AtlHandle*)((IntPtr)p + 8), (AtlHandle*)((IntPtr)s + 8));
-        bre((AtlHandle*)((IntPtr)p + 12), (AtlHandle*)((IntPtr)s + 12));
+        CopyValue((AtlHandle*)p, (AtlHandle*)s);
+        CopyValue((AtlHandle*)((IntPtr)p + 4), (AtlHandle*)((IntPtr)s + 4));
+        CopyValue((AtlHandle*)((IntPtr)p + 8), (AtlHandle*)((IntPtr)s + 8));
+        CopyValue((AtlHandle*)((IntPtr)p + 12), (AtlHandle*)((IntPtr)s + 12));
         return p;
     }
 
@@ -400,7 +400,7 @@ internal partial class Module1
 
     internal static unsafe NodeList.iterator* NodeIteratorNext(NodeList.iterator* p)
     {
-        art((NodeList.const_iterator*)p);
+        IncrementIterator((NodeList.const_iterator*)p);
         return p;
     }
 
@@ -473,7 +473,7 @@ internal partial class Module1
 
     internal static unsafe NodeList.const_iterator* NodeConstIteratorNext(NodeList.const_iterator* p)
     {
-        art(p);
+        IncrementIterator(p);
         return p;
     }
 
@@ -555,8 +555,8 @@ internal partial class Module1
         if (_Capacity == 0U)
             return false;
         if (_Capacity > 76695844U)
-            atc();
-        PropertyDL* propertyDl = ate((PropertyAllocator*)p, _Capacity);
+            ThrowLengthError();
+        PropertyDL* propertyDl = AllocateStdBuffer((PropertyAllocator*)p, _Capacity);
         *(int*)((IntPtr)p + 4) = (int)propertyDl;
         *(int*)((IntPtr)p + 8) = (int)propertyDl;
         *(int*)((IntPtr)p + 12) = unchecked((int)(_Capacity * 56L + (long)propertyDl));
@@ -574,7 +574,7 @@ internal partial class Module1
             {
                 do
                 {
-                    arz(propertyDl);
+                    DestructPropertyRecord(propertyDl);
                     propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
                 }
                 while ((int)propertyDl != num2);
@@ -634,8 +634,8 @@ internal partial class Module1
         if (_Capacity == 0U)
             return false;
         if (_Capacity > 48806446U)
-            ati();
-        FileProp* fileProp = atk((FileAllocator*)p, _Capacity);
+            ThrowLengthError();
+        FileProp* fileProp = AllocateStdBuffer((FileAllocator*)p, _Capacity);
         *(int*)((IntPtr)p + 4) = (int)fileProp;
         *(int*)((IntPtr)p + 8) = (int)fileProp;
         *(int*)((IntPtr)p + 12) = unchecked((int)(_Capacity * 88L + (long)fileProp));
@@ -653,7 +653,7 @@ internal partial class Module1
             {
                 do
                 {
-                    apw(fileProp);
+                    DestructFileProp(fileProp);
                     fileProp = (FileProp*)((IntPtr)fileProp + 88);
                 }
                 while ((int)fileProp != num2);
@@ -692,7 +692,7 @@ internal partial class Module1
             return;
         do
         {
-            arz(propertyDl);
+            DestructPropertyRecord(propertyDl);
             propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
         }
         while (checked((long)propertyDl) != unchecked((long)_Last));
@@ -709,7 +709,7 @@ internal partial class Module1
             return;
         do
         {
-            apw(fileProp);
+            DestructFileProp(fileProp);
             fileProp = (FileProp*)((IntPtr)fileProp + 88);
         }
         while (checked((long)fileProp) != unchecked((long)_Last));
@@ -794,7 +794,7 @@ internal partial class Module1
             return;
         do
         {
-            arz(propertyDl);
+            DestructPropertyRecord(propertyDl);
             propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
         }
         while (checked((long)propertyDl) != unchecked((long)_Last));
@@ -807,9 +807,19 @@ internal partial class Module1
             return;
         do
         {
-            avd(propertyDl, _Val);
+            AssignPropertyRecord(propertyDl, _Val);
             propertyDl = (PropertyDL*)((IntPtr)propertyDl + 56);
         }
         while (checked((long)propertyDl) != unchecked((long)_Last));
+    }
+
+    internal static unsafe PropertyDL* AllocateStdBuffer(PropertyAllocator* p, uint _Count) => (PropertyDL*)@new(_Count * 56U);
+
+    internal static unsafe FileProp* AllocateStdBuffer(FileAllocator* p, uint _Count) => (FileProp*)@new(_Count * 88U);
+
+    internal static unsafe NodeList.const_iterator* IncrementIterator(NodeList.const_iterator* p)
+    {
+        IncrementIterator((std.NodeList2.const_iterator*)p);
+        return p;
     }
 }

@@ -1361,4 +1361,109 @@ internal partial class Module1
     }
     return isEmpty != 0;
   }
+
+  /// <summary>
+  /// Byte offsets of the ten string fields of a property record, as AssignPropertyRecord copies them.
+  /// </summary>
+  private static readonly int[] PropertyRecordStringOffsets = { 0, 4, 8, 12, 24, 32, 36, 40, 44, 48 };
+
+  /// <summary>
+  /// Copy-constructs the record at target from source: each string field is constructed through
+  /// AssignFromValue, and the 8-byte value at 16 and the byte at 28 are copied directly.
+  /// </summary>
+  internal static unsafe PropertyDL* CopyConstructPropertyRecord(PropertyDL* target, PropertyDL* source)
+  {
+    foreach (int offset in PropertyRecordStringOffsets)
+    {
+      AssignFromValue((AtlHandle*)((nint)target + offset), (AtlHandle*)((nint)source + offset));
+    }
+    *(long*)((nint)target + 16) = *(long*)((nint)source + 16);
+    *(byte*)((nint)target + 28) = *(byte*)((nint)source + 28);
+    return target;
+  }
+
+  /// <summary>
+  /// Releases the string fields of a property record, last first; its storage is not freed.
+  /// </summary>
+  internal static unsafe void DestructPropertyRecord(PropertyDL* record)
+  {
+    for (int i = PropertyRecordStringOffsets.Length - 1; i >= 0; i--)
+    {
+      ReleaseAtlHandle((AtlHandle*)((nint)record + PropertyRecordStringOffsets[i]));
+    }
+  }
+
+  /// <summary>
+  /// Copy-constructs an 88-byte file record: the ints at bytes 44 and 84 are copied directly and
+  /// every other 32-bit field is a string constructed through AssignFromValue, as
+  /// CopyFileProperties assigns them.
+  /// </summary>
+  internal static unsafe FileProp* CopyConstructFileProp(FileProp* target, FileProp* source)
+  {
+    for (int offset = 0; offset < 88; offset += 4)
+    {
+      if (offset == 44 || offset == 84)
+      {
+        *(int*)((nint)target + offset) = *(int*)((nint)source + offset);
+      }
+      else
+      {
+        AssignFromValue((AtlHandle*)((nint)target + offset), (AtlHandle*)((nint)source + offset));
+      }
+    }
+    return target;
+  }
+
+  /// <summary>
+  /// Releases the string fields of a file record, last first; its storage is not freed.
+  /// </summary>
+  internal static unsafe void DestructFileProp(FileProp* record)
+  {
+    for (int offset = 80; offset >= 0; offset -= 4)
+    {
+      if (offset != 44)
+      {
+        ReleaseAtlHandle((AtlHandle*)((nint)record + offset));
+      }
+    }
+  }
+
+  /// <summary>
+  /// A CDCFCallback keeps its managed IDCFCallback in the GCHandle slot at byte 4; destroying it
+  /// frees that handle.
+  /// </summary>
+  internal static unsafe void DestructDcfCallback(CDCFCallback* callback)
+  {
+    FreeObserverHandle((CallbackHandle*)((nint)callback + 4));
+  }
+
+  /// <summary>
+  /// Allocates the head node of an empty list: its two links point back at itself.
+  /// </summary>
+  internal static unsafe ListBase._Node* BuyHeadNode(NodeList3* list)
+  {
+    ListBase._Node* head = (ListBase._Node*)@new(8u);
+    *(int*)head = (int)head;
+    *(int*)((nint)head + 4) = (int)head;
+    return head;
+  }
+
+  /// <summary>
+  /// Frees every node after the head, then the head itself, and leaves the list with no head and a
+  /// count of zero.
+  /// </summary>
+  internal static unsafe void TidyNodeList(NodeList3* list)
+  {
+    ListBase._Node* head = (ListBase._Node*)(*(int*)((nint)list + 4));
+    ListBase._Node* node = (ListBase._Node*)(*(int*)head);
+    while (node != head)
+    {
+      ListBase._Node* next = (ListBase._Node*)(*(int*)node);
+      delete(node);
+      node = next;
+    }
+    delete(head);
+    *(int*)((nint)list + 4) = 0;
+    *(int*)((nint)list + 8) = 0;
+  }
 }

@@ -1,3 +1,6 @@
+using ATL;
+using std;
+
 unsafe internal partial class Module1 {
     /// <summary>
     /// Clears first, last and end before checking anything, so a zero capacity leaves a buffer
@@ -10,15 +13,15 @@ unsafe internal partial class Module1 {
         if (_Capacity == 0u) {
             return false;
         }
-        // A capacity above 1073741823 goes to bch before any allocation is tried. The same limit
+        // A capacity above 1073741823 goes to ThrowLengthError before any allocation is tried. The same limit
         // is reported by GetVideoInfoMaxSize and GetVideoInfoAllocatorMaxSize.
         if (1073741823u < _Capacity) {
-            bch();
+            ThrowLengthError();
         }
         // First and last both point at the new block, so the buffer holds zero records. End marks
         // the capacity: a capacity of 8 gives end = first + 8 and leaves room for 8 record
         // pointers.
-        p->_Myfirst = p->_Mylast = bcj((RangeTraits*)p, _Capacity);
+        p->_Myfirst = p->_Mylast = AllocateStdBuffer((RangeTraits*)p, _Capacity);
         p->_Myend = p->_Myfirst + _Capacity;
         return true;
     }
@@ -99,7 +102,7 @@ unsafe internal partial class Module1 {
 
     /// <summary>
     /// Same flow as AllocateVideoInfoBuffer, but for still-image record pointers. The buffer is
-    /// reset first, zero capacity returns false, and a capacity above 1073741823 goes to bcl before
+    /// reset first, zero capacity returns false, and a capacity above 1073741823 goes to ThrowLengthError before
     /// allocation.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool AllocateStillInfoBuffer(StillInfoVector* p, uint _Capacity) {
@@ -110,11 +113,11 @@ unsafe internal partial class Module1 {
             return false;
         }
         if (1073741823u < _Capacity) {
-            bcl();
+            ThrowLengthError();
         }
         // First and last start equal, so the new buffer is empty and end sits capacity slots past
         // first.
-        p->_Myfirst = p->_Mylast = bcn((SizeTraits*)p, _Capacity);
+        p->_Myfirst = p->_Mylast = AllocateStdBuffer((SizeTraits*)p, _Capacity);
         p->_Myend = p->_Myfirst + _Capacity;
         return true;
     }
@@ -171,7 +174,7 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Creates the head node through bcz and stores it before linking it. The head is its own
+    /// Creates the head node through BuyHeadNode and stores it before linking it. The head is its own
     /// parent, left and right, so an empty tree needs no null checks: every walk that reaches the
     /// head stops there.
     /// </summary>
@@ -181,7 +184,7 @@ unsafe internal partial class Module1 {
         // The comparator is copied into a local and never stored in the list, so it has no effect
         // on the built list.
         _Comp = *_Parg;
-        p->_Myhead = _Newhead = bcz(p);
+        p->_Myhead = _Newhead = BuyHeadNode(p);
         // Marking the head as nil is what ends the loops in DestroySetTree, which stop at the
         // first node whose _Isnil is nonzero.
         _Newhead->_Isnil = 1;
@@ -232,14 +235,14 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Same head setup as InitializeNodeList, with bey creating the node. The map starts empty,
+    /// Same head setup as InitializeNodeList, with BuyHeadNode creating the node. The map starts empty,
     /// with a self-linked nil head and a size of zero.
     /// </summary>
     internal static RecordSet* InitializeMapHead(RecordSet* p, AllocArgs* _Parg, std.jc* _Al) {
         std.jb._Node* _Newhead;
         AllocArgs _Comp;
         _Comp = *_Parg;
-        p->_Myhead = _Newhead = bey(p);
+        p->_Myhead = _Newhead = BuyHeadNode(p);
         _Newhead->_Isnil = 1;
         _Newhead->_Parent = _Newhead;
         _Newhead->_Left = _Newhead;
@@ -249,13 +252,13 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Wraps whatever node bdn returns for the key into the caller's iterator and binds it to the
+    /// Wraps whatever node FindNode returns for the key into the caller's iterator and binds it to the
     /// map. The node pointer is stored before the container check, and the container is set only
     /// after the check.
     /// </summary>
     internal static RecordSet.iterator* FindMapIteratorForKey(RecordSet* p, RecordSet.iterator* _Result, int* _Keyval) {
         std.jb._Node* _Trynode;
-        _Trynode = bdn(p, _Keyval);
+        _Trynode = FindNode(p, _Keyval);
         _Result->_Mycont = null;
         _Result->_Ptr = _Trynode;
         if (p == null) {
@@ -299,11 +302,11 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Hands the iterator to bfc as a const iterator and returns the same pointer, so it can be
+    /// Hands the iterator to DecrementIterator as a const iterator and returns the same pointer, so it can be
     /// chained like the constructors.
     /// </summary>
     internal static RecordSet.iterator* ReleaseMapIterator(RecordSet.iterator* p) {
-        bfc((RecordSet.const_iterator*)p);
+        DecrementIterator((RecordSet.const_iterator*)p);
         return p;
     }
 
@@ -355,10 +358,10 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Passes the iterator to bff as a const iterator and returns the same pointer.
+    /// Passes the iterator to DecrementIterator as a const iterator and returns the same pointer.
     /// </summary>
     internal static std.ik.iterator* ReleaseSetIterator(std.ik.iterator* p) {
-        bff((std.ik.const_iterator*)p);
+        DecrementIterator((std.ik.const_iterator*)p);
         return p;
     }
 
@@ -388,7 +391,7 @@ unsafe internal partial class Module1 {
 
     /// <summary>
     /// Always 1073741823, whatever p holds. This is the same threshold that makes
-    /// AllocateVideoInfoBuffer call bch.
+    /// AllocateVideoInfoBuffer call ThrowLengthError.
     /// </summary>
     internal static uint GetVideoInfoMaxSize(VideoInfoVector* p) {
         return 1073741823u;
@@ -402,7 +405,7 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Always 1073741823, the same threshold AllocateStillInfoBuffer checks before calling bcl.
+    /// Always 1073741823, the same threshold AllocateStillInfoBuffer checks before calling ThrowLengthError.
     /// </summary>
     internal static uint GetStillInfoMaxSize(StillInfoVector* p) {
         return 1073741823u;
@@ -524,11 +527,11 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Same wrapping as FindMapIteratorForKey, but the node comes from bex instead of bdn.
+    /// Same wrapping as FindMapIteratorForKey, but the node comes from LowerBoundNode instead of FindNode.
     /// </summary>
     internal static RecordSet.iterator* FindMapLowerBoundIterator(RecordSet* p, RecordSet.iterator* _Result, int* _Keyval) {
         std.jb._Node* _Trynode;
-        _Trynode = bex(p, _Keyval);
+        _Trynode = LowerBoundNode(p, _Keyval);
         _Result->_Mycont = null;
         _Result->_Ptr = _Trynode;
         if (p == null) {
@@ -577,11 +580,11 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Passes the iterator to bfu as a const iterator; the matching const version is
+    /// Passes the iterator to IncrementIterator as a const iterator; the matching const version is
     /// ReleaseMapConstIteratorState.
     /// </summary>
     internal static RecordSet.iterator* ReleaseMapIteratorHandle(RecordSet.iterator* p) {
-        bfu((RecordSet.const_iterator*)p);
+        IncrementIterator((RecordSet.const_iterator*)p);
         return p;
     }
 
@@ -600,10 +603,10 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Calls bfc on the const iterator directly, the const counterpart of ReleaseMapIterator.
+    /// Calls DecrementIterator on the const iterator directly, the const counterpart of ReleaseMapIterator.
     /// </summary>
     internal static RecordSet.const_iterator* ReleaseMapConstIterator(RecordSet.const_iterator* p) {
-        bfc(p);
+        DecrementIterator(p);
         return p;
     }
 
@@ -621,10 +624,10 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Calls bff directly, the const counterpart of ReleaseSetIterator.
+    /// Calls DecrementIterator directly, the const counterpart of ReleaseSetIterator.
     /// </summary>
     internal static std.ik.const_iterator* ReleaseSetConstIterator(std.ik.const_iterator* p) {
-        bff(p);
+        DecrementIterator(p);
         return p;
     }
 
@@ -779,7 +782,7 @@ unsafe internal partial class Module1 {
     }
 
     internal static RecordSet.const_iterator* ReleaseMapConstIteratorState(RecordSet.const_iterator* p) {
-        bfu(p);
+        IncrementIterator(p);
         return p;
     }
 
@@ -848,10 +851,10 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Passes the iterator to bfz as a const iterator and returns the same pointer.
+    /// Passes the iterator to IncrementIterator as a const iterator and returns the same pointer.
     /// </summary>
     internal static std.ik.iterator* ReleaseSetIteratorHandle(std.ik.iterator* p) {
-        bfz((std.ik.const_iterator*)p);
+        IncrementIterator((std.ik.const_iterator*)p);
         return p;
     }
 
@@ -867,17 +870,17 @@ unsafe internal partial class Module1 {
     }
 
     internal static std.ik.const_iterator* ReleaseSetConstIteratorHandle(std.ik.const_iterator* p) {
-        bfz(p);
+        IncrementIterator(p);
         return p;
     }
 
     /// <summary>
-    /// Passes both iterators by value along with a bidirectional tag to bhc, which receives the
+    /// Passes both iterators by value along with a bidirectional tag to AddIteratorDistance, which receives the
     /// output pointer for the distance.
     /// </summary>
     internal static void ComputeMapIteratorDistance(RecordSet.iterator _First, RecordSet.iterator _Last, uint* _Off) {
         std.bidirectional_iterator_tag _Iter_cat = default;
-        bhc(_First, _Last, _Off, _Iter_cat);
+        AddIteratorDistance(_First, _Last, _Off, _Iter_cat);
     }
 
     internal static void DeallocateVideoInfoRange(CHDDVideoContentInfo** _First, CHDDVideoContentInfo** _Last, RangeTraits* _Al) {
@@ -1185,6 +1188,119 @@ unsafe internal partial class Module1 {
         _Self = System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(p->m_Self));
         if (_Self.Target != null) {
             ((ImporterWrapper.ILinkCallbackRef)System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(p->m_Self)).Target).onNotifyCreateCaptureFile(new string((char*)fileName));
+        }
+    }
+
+    internal static CHDDVideoContentInfo** AllocateStdBuffer(RangeTraits* p, uint _Count) {
+        return (CHDDVideoContentInfo**)@new(_Count * (uint)sizeof(CHDDVideoContentInfo*));
+    }
+
+    internal static CHDDStillInfo** AllocateStdBuffer(SizeTraits* p, uint _Count) {
+        return (CHDDStillInfo**)@new(_Count * (uint)sizeof(CHDDStillInfo*));
+    }
+
+    internal static std.iu._Node* BuyHeadNode(std.ik* p) {
+        return (std.iu._Node*)@new((uint)sizeof(std.iu._Node));
+    }
+
+    internal static std.jb._Node* BuyHeadNode(RecordSet* p) {
+        return (std.jb._Node*)@new((uint)sizeof(std.jb._Node));
+    }
+
+    /// <summary>
+    /// Walks down from the root, the head's parent, and returns the first node whose key is not
+    /// less than *_Keyval, or the head when every key is less.
+    /// </summary>
+    internal static std.jb._Node* LowerBoundNode(RecordSet* p, int* _Keyval) {
+        std.jb._Node* _Wherenode = p->_Myhead;
+        std.jb._Node* _Pnode = p->_Myhead->_Parent;
+        while (_Pnode->_Isnil == 0) {
+            if (*GetMapNodeKeyAddress(_Pnode) < *_Keyval) {
+                _Pnode = _Pnode->_Right;
+            } else {
+                _Wherenode = _Pnode;
+                _Pnode = _Pnode->_Left;
+            }
+        }
+        return _Wherenode;
+    }
+
+    /// <summary>
+    /// The node whose key equals *_Keyval, or the head when the map holds no such key.
+    /// </summary>
+    internal static std.jb._Node* FindNode(RecordSet* p, int* _Keyval) {
+        std.jb._Node* _Where = LowerBoundNode(p, _Keyval);
+        return (_Where == p->_Myhead || *_Keyval < *GetMapNodeKeyAddress(_Where)) ? p->_Myhead : _Where;
+    }
+
+    /// <summary>
+    /// Moves the iterator to the next node in key order; the head (end) stays where it is.
+    /// </summary>
+    internal static std.ik.const_iterator* IncrementIterator(std.ik.const_iterator* p) {
+        std.iu._Node* _Node = p->_Ptr;
+        if (_Node->_Isnil != 0) {
+            return p;
+        }
+        if (_Node->_Right->_Isnil == 0) {
+            _Node = _Node->_Right;
+            while (_Node->_Left->_Isnil == 0) {
+                _Node = _Node->_Left;
+            }
+        } else {
+            std.iu._Node* _Parent;
+            while ((_Parent = _Node->_Parent)->_Isnil == 0 && _Node == _Parent->_Right) {
+                _Node = _Parent;
+            }
+            _Node = _Parent;
+        }
+        p->_Ptr = _Node;
+        return p;
+    }
+
+    /// <summary>
+    /// Moves the iterator to the previous node in key order; from the head (end) it goes to the
+    /// last node, which the head's right link holds.
+    /// </summary>
+    internal static std.ik.const_iterator* DecrementIterator(std.ik.const_iterator* p) {
+        std.iu._Node* _Node = p->_Ptr;
+        if (_Node->_Isnil != 0) {
+            _Node = _Node->_Right;
+        } else if (_Node->_Left->_Isnil == 0) {
+            _Node = _Node->_Left;
+            while (_Node->_Right->_Isnil == 0) {
+                _Node = _Node->_Right;
+            }
+        } else {
+            std.iu._Node* _Parent;
+            while ((_Parent = _Node->_Parent)->_Isnil == 0 && _Node == _Parent->_Left) {
+                _Node = _Parent;
+            }
+            _Node = _Parent;
+        }
+        p->_Ptr = _Node;
+        return p;
+    }
+
+    /// <summary>
+    /// Map nodes have the same links as set nodes, so the set's steps serve the map too.
+    /// </summary>
+    internal static RecordSet.const_iterator* IncrementIterator(RecordSet.const_iterator* p) {
+        IncrementIterator((std.ik.const_iterator*)p);
+        return p;
+    }
+
+    internal static RecordSet.const_iterator* DecrementIterator(RecordSet.const_iterator* p) {
+        DecrementIterator((std.ik.const_iterator*)p);
+        return p;
+    }
+
+    /// <summary>
+    /// Adds to *_Off the number of steps from _First to _Last.
+    /// </summary>
+    internal static void AddIteratorDistance(RecordSet.iterator _First, RecordSet.iterator _Last, uint* _Off, std.bidirectional_iterator_tag _Iter_cat) {
+        while (!IsMapConstIteratorEqual((RecordSet.const_iterator*)&_First, (RecordSet.const_iterator*)&_Last)) {
+            IncrementIterator((RecordSet.const_iterator*)&_First);
+            ++*_Off;
         }
     }
 }

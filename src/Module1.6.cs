@@ -25,7 +25,7 @@ internal partial class Module1
 	internal unsafe static std.NodeList2* InitializeList(std.NodeList2* p, std.AllocArgs* _Parg, std.Allocator* _Al)
 	{
 		std.AllocArgs args = *_Parg;
-		std.NodeTree._Node* ptr = bpl(p);
+		std.NodeTree._Node* ptr = BuyHeadNode(p);
 		*(int*)((byte*)p + 4) = (int)ptr;
 		*(sbyte*)((byte*)ptr + 21) = 1;
 		*(int*)((byte*)ptr + 4) = *(int*)((byte*)p + 4);
@@ -37,7 +37,7 @@ internal partial class Module1
 
 	internal unsafe static std.NodeList2.iterator* FindIterator(std.NodeList2* p, std.NodeList2.iterator* s, int* _Keyval)
 	{
-		std.NodeTree._Node* ptr = boz(p, _Keyval);
+		std.NodeTree._Node* ptr = FindNode(p, _Keyval);
 		*(int*)s = 0;
 		*(int*)((byte*)s + 4) = (int)ptr;
 		if (p == null)
@@ -98,7 +98,7 @@ internal partial class Module1
 
 	internal unsafe static std.NodeList2.iterator* DestroyIterator(std.NodeList2.iterator* p)
 	{
-		bpo((std.NodeList2.const_iterator*)p);
+		DecrementIterator((std.NodeList2.const_iterator*)p);
 		return p;
 	}
 
@@ -200,7 +200,7 @@ internal partial class Module1
 
 	internal unsafe static std.NodeList2.iterator* AdvanceIterator(std.NodeList2.iterator* p)
 	{
-		bpw((std.NodeList2.const_iterator*)p);
+		IncrementIterator((std.NodeList2.const_iterator*)p);
 		return p;
 	}
 
@@ -218,7 +218,7 @@ internal partial class Module1
 
 	internal unsafe static std.NodeList2.const_iterator* AdvanceConstIterator(std.NodeList2.const_iterator* p)
 	{
-		bpo(p);
+		DecrementIterator(p);
 		return p;
 	}
 
@@ -240,7 +240,7 @@ internal partial class Module1
 
 	internal unsafe static std.NodeList2.const_iterator* IncrementConstIterator(std.NodeList2.const_iterator* p)
 	{
-		bpw(p);
+		IncrementIterator(p);
 		return p;
 	}
 
@@ -292,5 +292,98 @@ internal partial class Module1
 		{
 			*(int*)_Ptr = *(int*)_Val;
 		}
+	}
+
+	internal unsafe static std.NodeTree._Node* BuyHeadNode(std.NodeList2* p)
+	{
+		return (std.NodeTree._Node*)@new(24u);
+	}
+
+	/// <summary>
+	/// Finds the node whose key equals *_Keyval, or the head when there is none. Nodes keep their
+	/// left link at byte 0, parent at 4, right at 8, key at 12 and the nil flag at 21, as FreeNodes
+	/// and InitializeList use them.
+	/// </summary>
+	internal unsafe static std.NodeTree._Node* FindNode(std.NodeList2* p, int* _Keyval)
+	{
+		byte* head = (byte*)(*(int*)((byte*)p + 4));
+		byte* where = head;
+		byte* node = (byte*)(*(int*)(head + 4));
+		while (*(sbyte*)(node + 21) == 0)
+		{
+			if (*NodeValuePtr((std.NodeTree._Node*)node) < *_Keyval)
+			{
+				node = (byte*)(*(int*)(node + 8));
+			}
+			else
+			{
+				where = node;
+				node = (byte*)(*(int*)node);
+			}
+		}
+		if (where != head && *_Keyval < *NodeValuePtr((std.NodeTree._Node*)where))
+		{
+			where = head;
+		}
+		return (std.NodeTree._Node*)where;
+	}
+
+	/// <summary>
+	/// Moves the iterator to the next node in key order; the head (end) stays where it is.
+	/// </summary>
+	internal unsafe static std.NodeList2.const_iterator* IncrementIterator(std.NodeList2.const_iterator* p)
+	{
+		byte* node = (byte*)(*(int*)((byte*)p + 4));
+		if (*(sbyte*)(node + 21) != 0)
+		{
+			return p;
+		}
+		byte* next = (byte*)(*(int*)(node + 8));
+		if (*(sbyte*)(next + 21) == 0)
+		{
+			while (*(sbyte*)((byte*)(*(int*)next) + 21) == 0)
+			{
+				next = (byte*)(*(int*)next);
+			}
+		}
+		else
+		{
+			while (*(sbyte*)((next = (byte*)(*(int*)(node + 4))) + 21) == 0 && node == (byte*)(*(int*)(next + 8)))
+			{
+				node = next;
+			}
+		}
+		*(int*)((byte*)p + 4) = (int)next;
+		return p;
+	}
+
+	/// <summary>
+	/// Moves the iterator to the previous node in key order; from the head (end) it goes to the last
+	/// node, which the head's right link holds.
+	/// </summary>
+	internal unsafe static std.NodeList2.const_iterator* DecrementIterator(std.NodeList2.const_iterator* p)
+	{
+		byte* node = (byte*)(*(int*)((byte*)p + 4));
+		byte* prev;
+		if (*(sbyte*)(node + 21) != 0)
+		{
+			prev = (byte*)(*(int*)(node + 8));
+		}
+		else if (*(sbyte*)((prev = (byte*)(*(int*)node)) + 21) == 0)
+		{
+			while (*(sbyte*)((byte*)(*(int*)(prev + 8)) + 21) == 0)
+			{
+				prev = (byte*)(*(int*)(prev + 8));
+			}
+		}
+		else
+		{
+			while (*(sbyte*)((prev = (byte*)(*(int*)(node + 4))) + 21) == 0 && node == (byte*)(*(int*)prev))
+			{
+				node = prev;
+			}
+		}
+		*(int*)((byte*)p + 4) = (int)prev;
+		return p;
 	}
 }

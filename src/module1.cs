@@ -12,6 +12,8 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Windows;
+using ATL;
+using std;
 
 internal partial class Module1 
 {
@@ -26,11 +28,11 @@ internal partial class Module1
 
     /// <summary>
     /// CurrentState, PreviousState, TargetState and LastState all have the value type
-    /// b.Progress.State, because FixedAddressValueType applies only to value types. Each starts as
+    /// CrtImplementation.Progress.State, because FixedAddressValueType applies only to value types. Each starts as
     /// that type's zero-initialised default until it is written.
     /// </summary>
     [FixedAddressValueType]
-    internal static b.Progress.State CurrentState;
+    internal static CrtImplementation.Progress.State CurrentState;
 
     /// <summary>
     /// IsBusy starts false in each domain. It has no lock around it, so every reader and writer
@@ -40,7 +42,7 @@ internal partial class Module1
     internal static bool IsBusy;
 
     [FixedAddressValueType]
-    internal static b.Progress.State PreviousState;
+    internal static CrtImplementation.Progress.State PreviousState;
 
     /// <summary>
     /// RetryCount starts at 0 in each domain, like PendingCount, and is held at a fixed address for
@@ -50,10 +52,10 @@ internal partial class Module1
     internal static int RetryCount;
 
     [FixedAddressValueType]
-    internal static b.Progress.State TargetState;
+    internal static CrtImplementation.Progress.State TargetState;
 
     [FixedAddressValueType]
-    internal static b.Progress.State LastState;
+    internal static CrtImplementation.Progress.State LastState;
 
     /// <summary>
     /// __exit_list_size_app_domain is an unsigned count that belongs to the same domain as the two
@@ -90,7 +92,7 @@ internal partial class Module1
     /// process, so no code after a call to it runs.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void _amsg_exit(int errorCode);
 
@@ -107,7 +109,7 @@ internal partial class Module1
     /// Sleep uses StdCall, the Win32 API convention in which the callee pops its own arguments. An
     /// argument of 0 gives up the rest of the time slice, and 0xFFFFFFFF (INFINITE) never returns.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void Sleep(uint milliseconds);
@@ -117,22 +119,22 @@ internal partial class Module1
     /// copy that is made for the duration of the call.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void LogError(string message, Exception exception);
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void LogMessage(string message);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern void FlushLog();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void ChainException(Exception current, Exception previous);
 
@@ -143,14 +145,14 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern void RegisterExitHandler(EventHandler handler);
 
     /// <summary>
     /// _cexit runs the C runtime's registered exit handlers and flushes its streams but then
     /// returns to the caller, unlike exit, which also ends the process.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
@@ -161,7 +163,7 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern void terminate();
 
     /// <summary>
@@ -170,13 +172,13 @@ internal partial class Module1
     /// encoded it.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(void* pointer);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe void* _decode_pointer(void* pointer);
 
     /// <summary>
@@ -184,7 +186,7 @@ internal partial class Module1
     /// compared against it to test for null without decoding them first.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void* _encoded_null();
 
@@ -194,14 +196,14 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
     /// <summary>
     /// SetForegroundWindow returns nonzero on success. Windows can refuse the request when the
     /// calling process is not itself in the foreground, and in that case it returns zero.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int SetForegroundWindow(WindowHandle* window);
@@ -211,7 +213,7 @@ internal partial class Module1
     /// flags decide whether a change is saved and broadcast. A nonzero result means success.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int SystemParametersInfoW(uint action, uint param, void* value, uint winIni);
 
@@ -220,14 +222,14 @@ internal partial class Module1
     /// activation state, and zero separates them again. Every attach needs a matching detach with
     /// the same pair of ids, and attaching a thread to itself fails.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int AttachThreadInput(uint attachFrom, uint attachTo, int attach);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern uint GetCurrentThreadId();
 
     /// <summary>
@@ -236,7 +238,7 @@ internal partial class Module1
     /// GetCurrentThreadId are the two values AttachThreadInput pairs.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe uint GetWindowThreadProcessId(WindowHandle* window, uint* processId);
 
@@ -245,7 +247,7 @@ internal partial class Module1
     /// windows, so any result must be checked before it is passed on.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe WindowHandle* GetForegroundWindow();
 
@@ -255,33 +257,33 @@ internal partial class Module1
     /// return a pointer of the same type as self.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe std.NativeString* AssignFromString(std.NativeString* self, sbyte* text);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe std.NativeString* AssignFrom(std.NativeString* self, std.NativeString* other);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe void ResetString(std.NativeString* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* GetStringBuffer(std.NativeString* self);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe CopyHolder* AssignPoint(CopyHolder* self, CopyHolder* other);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe AllocHolder* AssignRange(AllocHolder* self, AllocHolder* other);
 
     /// <summary>
@@ -290,11 +292,11 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe CRuntimeClass* GetRuntimeClass(CObject* self);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe sbyte* GetExceptionMessage(std.exception* self);
 
@@ -305,7 +307,7 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe CPlex* AllocatePlex(CPlex** head, uint count, uint elementSize);
 
     /// <summary>
@@ -313,7 +315,7 @@ internal partial class Module1
     /// archive.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe uint ReadArchiveBytes(CArchive* self, void* buffer, uint count);
 
@@ -322,7 +324,7 @@ internal partial class Module1
     /// wide-character archive name, so the call never returns normally.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void AfxThrowArchiveException(int cause, ushort* archiveName);
 
@@ -330,7 +332,7 @@ internal partial class Module1
     /// WriteArchiveBytes has no return value, so nothing about success is reported through its
     /// result.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void WriteArchiveBytes(CArchive* self, void* buffer, uint count);
@@ -339,36 +341,36 @@ internal partial class Module1
     /// AfxThrowInvalidArgException throws an MFC CInvalidArgException and never returns normally.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowInvalidArgException();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void ReadArchiveObject(CArchive* archive, AtlHandle* value, int flags);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe uint GetArchiveObjectCount(CArchive* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void SetArchiveOffset(CArchive* self, uint offset);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void FreePlex(CPlex* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe AtlHandle* AssignFromWideString(AtlHandle* self, ushort* text);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe ushort* GetValueBuffer(ATL.NativeStringValue* self);
@@ -379,12 +381,12 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe IAnalogImporter* CreateAnalogImporter();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe AtlHandle* AssignFromValue(AtlHandle* self, AtlHandle* other);
 
     /// <summary>
@@ -394,25 +396,25 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe void* __RTDynamicCast(void* instance, int vfDelta, void* sourceType, void* targetType, int isReference);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe Leonids.LDateTime* AddDateTime(Leonids.LDateTime* self, Leonids.LDateTime* other);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void ReleaseDateTime(Leonids.LDateTime* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void ReleaseVideoTime(Leonids.LVideoTime* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe AtlHandle* CopyValue(AtlHandle* self, AtlHandle* other);
@@ -423,7 +425,7 @@ internal partial class Module1
     /// and returns a nonzero error.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int wcscpy_s(ushort* destination, uint size, ushort* source);
 
@@ -432,7 +434,7 @@ internal partial class Module1
     /// process by default.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern void _invalid_parameter_noinfo();
 
@@ -442,12 +444,12 @@ internal partial class Module1
     /// __CxxRegisterExceptionObject fills on entry to a catch block. __CxxUnregisterExceptionObject
     /// then releases that state on exit, with rethrow set when the exception is passed on.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* state, int rethrow);
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
@@ -458,26 +460,26 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe int __CxxDetectRethrow(void* exceptionPointers);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int __CxxRegisterExceptionObject(void* exceptionPointers, void* state);
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjectives, void* catchObject);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe void* @new(uint size);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe std.exception* ChainExceptionNative(std.exception* self, std.exception* other);
 
@@ -486,52 +488,52 @@ internal partial class Module1
     /// information. The object must stay valid until a catch block takes it, and the call never
     /// returns normally.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe AtlHandle* CopyValueFromWideString(AtlHandle* self, ushort* text);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void ReleaseBuffer(AtlHandle* self);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe AtlHandle* GetBufferValue(AtlHandle* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe std.exception* CloneException(std.exception* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void ReleaseException(std.exception* self);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe std.exception* CloneExceptionWithMessage(std.exception* self, sbyte** message);
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void FreeMemory(void* memory);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe void delete(void* memory);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe ICallBack* RegisterCallBack(ICallBack* self);
@@ -542,11 +544,11 @@ internal partial class Module1
     /// UnlockSyncObject returns nonzero when the release succeeds.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe CSingleLock* LockSyncObject(CSingleLock* self, CSyncObject* syncObject, int initialLock);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void ReleaseMutex(CMutex* self);
@@ -556,23 +558,23 @@ internal partial class Module1
     /// that session. A nonzero initiallyOwn asks for ownership at creation.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe CMutex* CreateNamedMutex(CMutex* self, int initiallyOwn, ushort* name, _SECURITY_ATTRIBUTES* attributes);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe int UnlockSyncObject(CSingleLock* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe IDeviceChecker* CreateDeviceChecker();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe IDeviceObserver* RegisterDeviceObserver(IDeviceObserver* self);
 
     /// <summary>
@@ -581,12 +583,12 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern int _purecall();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe void ReleaseStringValue(ATL.NativeStringValue* self);
 
     /// <summary>
@@ -594,18 +596,18 @@ internal partial class Module1
     /// the one InitializeStringValue accepts as stringManager.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe ATL.NativeStringValue* InitializeStringValue(ATL.NativeStringValue* self, ATL.IAtlStringMgr* stringManager);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe IDLNAImporter* CreateDlnaImporter();
 
     /// <summary>
@@ -614,7 +616,7 @@ internal partial class Module1
     /// bytesToMap 0 maps from the offset to the end of the mapping. Null is returned on failure.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void* MapViewOfFile(void* mapping, uint desiredAccess, uint offsetHigh, uint offsetLow, uint bytesToMap);
 
@@ -623,7 +625,7 @@ internal partial class Module1
     /// SetLastError import saved right after its own call is read with Marshal.GetLastWin32Error
     /// instead.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern uint GetLastError();
@@ -635,7 +637,7 @@ internal partial class Module1
     /// not INVALID_HANDLE_VALUE.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void* CreateFileMappingW(void* file, _SECURITY_ATTRIBUTES* attributes, uint protect, uint maximumSizeHigh, uint maximumSizeLow, ushort* name);
 
@@ -643,81 +645,81 @@ internal partial class Module1
     /// A mapped view keeps its mapping object alive, so the object is fully released only once
     /// every view is unmapped with UnmapViewOfFile and every handle is closed.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int CloseHandle(void* handle);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe int UnmapViewOfFile(void* baseAddress);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe DRIVECONTENTSINFO* GetDriveContentsInfo(DRIVECONTENTSINFO* self);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe DRIVECONTENTSINFO* CopyDriveContentsInfo(DRIVECONTENTSINFO* self, DRIVECONTENTSINFO* other);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe IDCFImporter* CreateDcfImporter();
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* AllocateBlock(uint size);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe IDiscImporter* CreateDiscImporter();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe void ReleaseStringArray(CStringArray* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe CStringArray* GetStringArray(CStringArray* self);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern void ReleaseAllocations();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe IDVDImporter* CreateDvdImporter();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe void ReleaseStringList(CStringList* self);
 
     /// <summary>
     /// In MFC, a list's nodes are carved out of CPlex blocks, and blockSize sets how many nodes
     /// each block holds: with 10, nodes are allocated ten at a time.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe CStringList* GetStringListItem(CStringList* self, int blockSize);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     public static extern unsafe IILinkCallBack* RegisterILinkCallBack(IILinkCallBack* self);
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe IiLinkImporter* CreateILinkImporter();
@@ -729,7 +731,7 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern unsafe int memmove_s(void* destination, uint destinationSize, void* source, uint count);
 
     /// <summary>
@@ -738,7 +740,7 @@ internal partial class Module1
     /// current value of 200 give 200 - 4294967000 = 496 in uint arithmetic.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern uint GetTickCount();
 
@@ -747,7 +749,7 @@ internal partial class Module1
     /// RegisterClassW, placed in the pointer's low word, and the class must be registered before
     /// the window is created.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe WindowHandle* CreateWindowExW(uint exStyle, ushort* className, ushort* windowName, uint style, int x, int y, int width, int height, WindowHandle* parent, HMENU__* menu, HINSTANCE__* instance, void* param);
@@ -758,12 +760,12 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe ushort RegisterClassW(tagWNDCLASSW* windowClass);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern unsafe void* GetStockObject(int objectType);
 
     /// <summary>
@@ -771,12 +773,12 @@ internal partial class Module1
     /// resource from a module.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe HICON__* LoadCursorW(HINSTANCE__* instance, ushort* cursorName);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int DestroyWindow(WindowHandle* window);
 
@@ -786,7 +788,7 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern void PostQuitMessage(int exitCode);
 
     /// <summary>
@@ -794,13 +796,13 @@ internal partial class Module1
     /// WM_PAINT. Otherwise the invalid region is not cleared and further WM_PAINT messages keep
     /// arriving.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int EndPaint(WindowHandle* window, tagPAINTSTRUCT* paint);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe HDC__* BeginPaint(WindowHandle* window, tagPAINTSTRUCT* paint);
 
@@ -808,7 +810,7 @@ internal partial class Module1
     /// DefWindowProcW supplies the default handling for any message that the window procedure does
     /// not process itself.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int DefWindowProcW(WindowHandle* window, uint message, uint wParam, int lParam);
@@ -818,7 +820,7 @@ internal partial class Module1
     /// shown.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int MessageBoxW(WindowHandle* owner, ushort* text, ushort* caption, uint type);
 
@@ -829,30 +831,30 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool IsAudioControlEnabled(SonyVzAudioControl* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool AttachAudioControlWindow(SonyVzAudioControl* self, WindowHandle* window);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool IsAudioControlMuted(SonyVzAudioControl* self);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool SetAudioControlMute(SonyVzAudioControl* self, [MarshalAs(UnmanagedType.U1)] bool mute);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool SetAudioControlVolume(SonyVzAudioControl* self, int volume);
@@ -863,17 +865,17 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern unsafe bool GetAudioControlVolume(SonyVzAudioControl* self, int* volume);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe void ReleaseAudioControl(SonyVzAudioControl* self);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe SonyVzAudioControl* CloneAudioControl(SonyVzAudioControl* self);
 
@@ -882,7 +884,7 @@ internal partial class Module1
     /// two-character BSTR gives 4.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe uint SysStringByteLen(ushort* text);
 
@@ -890,7 +892,7 @@ internal partial class Module1
     /// AfxThrowOleException throws an MFC COleException carrying result as its status code and
     /// never returns normally.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowOleException(int result);
@@ -900,7 +902,7 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     public static extern void AfxThrowMemoryException();
 
     /// <summary>
@@ -908,7 +910,7 @@ internal partial class Module1
     /// when source is not null, then adds a terminator. It returns null when allocation fails.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe ushort* SysAllocStringByteLen(sbyte* source, uint length);
 
@@ -916,18 +918,18 @@ internal partial class Module1
     /// VariantCopy clears destination before deep-copying source into it, so destination must
     /// already hold an initialised VARIANT.
     /// </summary>
-    [DllImport( "", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe int VariantCopy(tagVARIANT* destination, tagVARIANT* source);
 
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern unsafe IVirtualWndAccessor* CreateVirtualWndAccessor();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport( "", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ImporterNative", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     public static extern void ReleaseRuntimeResources();
 }

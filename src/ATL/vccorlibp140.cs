@@ -9,15 +9,19 @@ namespace ATL
 		[SpecialName]
 		public unsafe static void Assign(AtlHandle* p, AtlHandle* s)
 		{
-			Module1.bqy(p, s);
+			Module1.CopyValue(p, s);
 		}
 
 		[SpecialName]
 		public unsafe static void Release(AtlHandle* p)
 		{
-			Module1.brg(p);
+			Module1.ReleaseAtlHandle(p);
 		}
 	}
+
+	internal struct NativeStringValue { }
+
+	internal struct IAtlStringMgr { }
 }
 
 namespace std
@@ -27,7 +31,7 @@ namespace std
 		[SpecialName]
 		public unsafe static void AssignFrom(CopyHolder* p, CopyHolder* s)
 		{
-			Module1.bqn(p, s);
+			Module1.AssignPoint(p, s);
 		}
 	}
 
@@ -68,7 +72,7 @@ namespace std
 		[SpecialName]
 		public unsafe static void AssignAlloc(AllocHolder* p, AllocHolder* s)
 		{
-			Module1.bqo(p, s);
+			Module1.AssignRange(p, s);
 		}
 	}
 
@@ -79,4 +83,82 @@ namespace std
 		{
 		}
 	}
+
+	internal struct _Container_base { }
+	internal struct _Iterator_base { }
+	internal struct _Scalar_ptr_iterator_tag { }
+	internal struct _Nonscalar_ptr_iterator_tag { }
+	internal struct _Range_checked_iterator_tag { }
+	internal struct _Unchanged_checked_iterator_base_type_tag { }
+	internal struct _Undefined_move_tag { }
+	internal struct forward_iterator_tag { }
+	internal struct bidirectional_iterator_tag { }
+	internal struct random_access_iterator_tag { }
+	internal struct exception { }
+	internal struct logic_error { }
+	internal struct runtime_error { }
+	internal struct NativeString { }
+	internal struct UIntVector { }
+	internal struct AllocatorProxy { }
+	internal struct AllocArgs { }
+	internal struct Allocator { }
+	internal struct Flag { }
+	internal struct Holder { }
+	internal struct Storage { }
+	internal struct Wrapper { }
+	internal struct NodeDeleter { }
+	internal struct NodeRef { }
+	internal struct NodePair { }
+
+	internal struct NodeTree
+	{
+		internal struct _Node { }
+	}
+
+	internal struct NodeList2
+	{
+		internal struct iterator { }
+		internal struct const_iterator { }
+	}
+
+	internal unsafe struct ik
+	{
+		public iu._Node* _Myhead;
+		public int _Mysize;
+
+		internal struct iterator { public _Container_base* _Mycont; public iu._Node* _Ptr; }
+		internal struct const_iterator { public _Container_base* _Mycont; public iu._Node* _Ptr; }
+	}
+
+	internal unsafe struct iu
+	{
+		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public sbyte _Isnil; }
+	}
+
+	internal unsafe struct jb
+	{
+		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public sbyte _Isnil; }
+	}
+
+	internal unsafe struct it { public int _Val3; public ImporterWrapper.CDiscEventObserverImpl* _Val4; }
+	internal unsafe struct ds { public _Container_base* _Mycont; public CHDDStillInfo** _Ptr; }
+	internal unsafe struct be { public _Container_base* _Mycont; public CHDDStillInfo** _Ptr; }
+	internal unsafe struct js { public _Container_base* _Mycont; }
+	internal unsafe struct du { public _Container_base* _Mycont; }
+	internal unsafe struct dv { public _Container_base* _Mycont; }
+	internal struct jj { public Pair _Mypair; internal struct Pair { public int _Myval2; } }
+	internal struct dj { }
+	internal struct dk { }
+	internal struct il { }
+	internal struct ja { }
+	internal struct jc { }
+	internal struct jk { }
+	internal struct jl { }
+	internal struct jm { }
+	internal struct jo { }
+	internal struct jp { }
+	internal struct jq { }
+	internal struct jr { }
+	internal struct jt { }
+	internal struct ju { }
 }

@@ -20,7 +20,7 @@ namespace CommonWrapper
 			{
 				if (ptr != null)
 				{
-					ptr2 = Module1.bsn(ptr);
+					ptr2 = Module1.CloneAudioControl(ptr);
 					flag = true;
 				}
 				else
@@ -44,7 +44,7 @@ namespace CommonWrapper
 			SonyVzAudioControl* ptr = m_pSonyVzAudioControl;
 			if (ptr != null)
 			{
-				Module1.bsm(ptr);
+				Module1.ReleaseAudioControl(ptr);
 				Module1.delete(ptr);
 			}
 			m_pSonyVzAudioControl = null;
@@ -55,7 +55,7 @@ namespace CommonWrapper
 			SonyVzAudioControl* ptr = m_pSonyVzAudioControl;
 			if (ptr != null)
 			{
-				Module1.bsm(ptr);
+				Module1.ReleaseAudioControl(ptr);
 				Module1.delete(ptr);
 			}
 			m_pSonyVzAudioControl = null;
@@ -66,7 +66,7 @@ namespace CommonWrapper
 			int result;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num = (Module1.bsh(m_pSonyVzAudioControl, hWnd) ? 0 : 1);
+				int num = (Module1.AttachAudioControlWindow(m_pSonyVzAudioControl, hWnd) ? 0 : 1);
 				result = num;
 			}
 			else
@@ -81,7 +81,7 @@ namespace CommonWrapper
 			int result;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num = (Module1.bsg(m_pSonyVzAudioControl) ? 0 : 1);
+				int num = (Module1.IsAudioControlEnabled(m_pSonyVzAudioControl) ? 0 : 1);
 				result = num;
 			}
 			else
@@ -101,7 +101,7 @@ namespace CommonWrapper
 			int num = 1;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num2 = (Module1.bsl(m_pSonyVzAudioControl, pValue) ? 0 : 1);
+				int num2 = (Module1.GetAudioControlVolume(m_pSonyVzAudioControl, pValue) ? 0 : 1);
 				num = num2;
 			}
 			return num;
@@ -120,7 +120,7 @@ namespace CommonWrapper
 			int num = 1;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num2 = (Module1.bsk(m_pSonyVzAudioControl, lValue) ? 0 : 1);
+				int num2 = (Module1.SetAudioControlVolume(m_pSonyVzAudioControl, lValue) ? 0 : 1);
 				num = num2;
 			}
 			return num;
@@ -131,7 +131,7 @@ namespace CommonWrapper
 			int num = 1;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num2 = (Module1.bsj(m_pSonyVzAudioControl, bIsMute) ? 0 : 1);
+				int num2 = (Module1.SetAudioControlMute(m_pSonyVzAudioControl, bIsMute) ? 0 : 1);
 				num = num2;
 			}
 			return num;
@@ -145,7 +145,7 @@ namespace CommonWrapper
 			}
 			if (m_pSonyVzAudioControl != null)
 			{
-				*pIsMute = Module1.bsi(m_pSonyVzAudioControl);
+				*pIsMute = Module1.IsAudioControlMuted(m_pSonyVzAudioControl);
 				return 0;
 			}
 			return 1;
@@ -158,7 +158,7 @@ namespace CommonWrapper
 				SonyVzAudioControl* ptr = m_pSonyVzAudioControl;
 				if (ptr != null)
 				{
-					Module1.bsm(ptr);
+					Module1.ReleaseAudioControl(ptr);
 					Module1.delete(ptr);
 				}
 				m_pSonyVzAudioControl = null;

@@ -26,7 +26,7 @@ namespace ImporterWrapper
 			if (ptr != null)
 			{
 				CDCFCallback* p = ptr;
-				Module1.aor(p);
+				Module1.DestructDcfCallback(p);
 				Module1.delete(p);
 				m_callback = null;
 			}
@@ -40,7 +40,7 @@ namespace ImporterWrapper
 			if (ptr3 != null)
 			{
 				CDCFCallback* p = ptr3;
-				Module1.aor(p);
+				Module1.DestructDcfCallback(p);
 				Module1.delete(p);
 				m_cpyCallBack = null;
 			}
@@ -52,7 +52,7 @@ namespace ImporterWrapper
 			if (ptr != null)
 			{
 				CDCFCallback* p = ptr;
-				Module1.aor(p);
+				Module1.DestructDcfCallback(p);
 				Module1.delete(p);
 				m_callback = null;
 			}
@@ -66,7 +66,7 @@ namespace ImporterWrapper
 			if (ptr3 != null)
 			{
 				CDCFCallback* p = ptr3;
-				Module1.aor(p);
+				Module1.DestructDcfCallback(p);
 				Module1.delete(p);
 				m_cpyCallBack = null;
 			}

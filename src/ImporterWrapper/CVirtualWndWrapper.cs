@@ -18,6 +18,17 @@ namespace ImporterWrapper
 		{
 		}
 
+		private unsafe void DisposeManaged()
+		{
+			CDeviceObserverImpl* ptr = m_callback;
+			if (ptr != null)
+			{
+				Module1.FreeGmHandle((ObserverHandle*)((nint)ptr + 4));
+				Module1.delete(ptr);
+				m_callback = null;
+			}
+		}
+
         protected virtual void Dispose(
             [MarshalAs(UnmanagedType.U1)] bool p
         )
