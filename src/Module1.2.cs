@@ -363,7 +363,7 @@ internal partial class Module1
         if (num != 0)
         {
             var value = new IntPtr(num);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return (ValueType)GCHandle.FromIntPtr(value).Target;
         }
         return null;
     }

@@ -314,7 +314,7 @@ internal partial class Module1
 
     internal static unsafe NodeList.iterator* NodeListBegin(NodeList* p, NodeList.iterator* s)
     {
-        *(int*)((IntPtr)s + 4) = *(int*)((IntPtr)p + 4);
+        *(int*)((IntPtr)s + 4) = *(int*)*(int*)((IntPtr)p + 4);
         *(int*)s = (int)p;
         return s;
     }

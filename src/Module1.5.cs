@@ -434,11 +434,11 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Points the iterator at the head node itself without reading any of the head's links. It
-    /// binds the container without the null check the other iterator constructors perform.
+    /// Points the iterator at the head's left link, the smallest node (the head itself on an empty
+    /// set). It binds the container without the null check the other iterator constructors perform.
     /// </summary>
     internal static std.ik.iterator* ConstructSetBeginIterator(std.ik* p, std.ik.iterator* _Result) {
-        _Result->_Ptr = p->_Myhead;
+        _Result->_Ptr = p->_Myhead->_Left;
         _Result->_Mycont = (std._Container_base*)p;
         return _Result;
     }
