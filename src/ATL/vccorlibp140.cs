@@ -132,12 +132,12 @@ namespace std
 
 	internal unsafe struct iu
 	{
-		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public sbyte _Isnil; }
+		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public IntPair _Myval; public sbyte _Color; public sbyte _Isnil; }
 	}
 
 	internal unsafe struct jb
 	{
-		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public sbyte _Isnil; }
+		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public it _Myval; public sbyte _Color; public sbyte _Isnil; }
 	}
 
 	internal unsafe struct it { public int _Val3; public ImporterWrapper.CDiscEventObserverImpl* _Val4; }
