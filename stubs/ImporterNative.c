@@ -1,5 +1,5 @@
 /*
- * Stand-in for the module's native side (the library that module1.cs imports as
+ * Stand-in for the module's native side (the library that Module1.NativeMethods.cs imports as
  * "ImporterNative"): the C++ runtime's operator new and delete and the native audio-control
  * object of the preview window. Only what a job calls is here. An audio-control object is the
  * 4 bytes that Module1.@new(4u) allocates; it keeps its volume, its mute setting and whether a
