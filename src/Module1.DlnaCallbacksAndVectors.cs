@@ -386,9 +386,9 @@ internal partial class Module1
         return *(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4);
     }
 
-    internal static unsafe ha._Node** NodeListHead(NodeList* p) => (ha._Node**)*(int*)((IntPtr)p + 4);
+    internal static unsafe NodeListTree._Node** NodeListHead(NodeList* p) => (NodeListTree._Node**)*(int*)((IntPtr)p + 4);
 
-    internal static unsafe NodeList.iterator* MakeNodeIterator(NodeList.iterator* p, ha._Node* _Pnode, NodeList* _Plist)
+    internal static unsafe NodeList.iterator* MakeNodeIterator(NodeList.iterator* p, NodeListTree._Node* _Pnode, NodeList* _Plist)
     {
         *(int*)p = checked((int)0L);
         *(int*)((IntPtr)p + 4) = (int)_Pnode;
@@ -457,11 +457,11 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe ha._Node** NodeToHeadPtr(ha._Node* _Pnode) => (ha._Node**)_Pnode;
+    internal static unsafe NodeListTree._Node** NodeToHeadPtr(NodeListTree._Node* _Pnode) => (NodeListTree._Node**)_Pnode;
 
-    internal static unsafe NodeValueView* NodeToValueView(ha._Node* _Pnode) => (NodeValueView*)((IntPtr)_Pnode + 12);
+    internal static unsafe NodeValueView* NodeToValueView(NodeListTree._Node* _Pnode) => (NodeValueView*)((IntPtr)_Pnode + 12);
 
-    internal static unsafe NodeList.const_iterator* MakeNodeConstIterator(NodeList.const_iterator* p, ha._Node* _Pnode, NodeList* _Plist)
+    internal static unsafe NodeList.const_iterator* MakeNodeConstIterator(NodeList.const_iterator* p, NodeListTree._Node* _Pnode, NodeList* _Plist)
     {
         *(int*)p = checked((int)0L);
         *(int*)((IntPtr)p + 4) = (int)_Pnode;
@@ -477,11 +477,11 @@ internal partial class Module1
         return p;
     }
 
-    internal static unsafe sbyte* NodeIsNilFlag(ha._Node* _Pnode) => (sbyte*)((IntPtr)_Pnode + 21);
+    internal static unsafe sbyte* NodeIsNilFlag(NodeListTree._Node* _Pnode) => (sbyte*)((IntPtr)_Pnode + 21);
 
-    internal static unsafe ha._Node** NodeLeftLink(ha._Node* _Pnode) => (ha._Node**)((IntPtr)_Pnode + 4);
+    internal static unsafe NodeListTree._Node** NodeLeftLink(NodeListTree._Node* _Pnode) => (NodeListTree._Node**)((IntPtr)_Pnode + 4);
 
-    internal static unsafe ha._Node** NodeRightLink(ha._Node* _Pnode) => (ha._Node**)((IntPtr)_Pnode + 8);
+    internal static unsafe NodeListTree._Node** NodeRightLink(NodeListTree._Node* _Pnode) => (NodeListTree._Node**)((IntPtr)_Pnode + 8);
 
     internal static unsafe PropertyVector* ResetPropertyVector(PropertyVector* p)
     {

@@ -48,7 +48,7 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Returns its first argument unchanged; the allocator argument is not read.
     /// </summary>
-    internal static std.dj* CopyVideoInfoAllocator(std.dj* p, RangeTraits* _Al) {
+    internal static std.VideoInfoAllocator* CopyVideoInfoAllocator(std.VideoInfoAllocator* p, RangeTraits* _Al) {
         return p;
     }
 
@@ -61,7 +61,7 @@ unsafe internal partial class Module1 {
     /// with the buffer as its container, so later comparisons can check that two iterators belong
     /// to the same buffer.
     /// </summary>
-    internal static std.ds* GetStillInfoBeginIterator(StillInfoVector* p, std.ds* _Tmp) {
+    internal static StillInfoIterator* GetStillInfoBeginIterator(StillInfoVector* p, StillInfoIterator* _Tmp) {
         CHDDStillInfo** _First;
         _First = p->_Myfirst;
         _Tmp->_Mycont = null;
@@ -79,7 +79,7 @@ unsafe internal partial class Module1 {
     /// Mirrors GetStillInfoBeginIterator, but the iterator points at last, the slot one past the
     /// final record. It is tagged with the same container.
     /// </summary>
-    internal static std.be* GetStillInfoEndIterator(StillInfoVector* p, std.be* _Tmp) {
+    internal static StillInfoConstIterator* GetStillInfoEndIterator(StillInfoVector* p, StillInfoConstIterator* _Tmp) {
         CHDDStillInfo** _Last;
         _Last = p->_Mylast;
         _Tmp->_Mycont = null;
@@ -140,7 +140,7 @@ unsafe internal partial class Module1 {
         p->_Myend = null;
     }
 
-    internal static std.dk* CopyStillInfoAllocator(std.dk* p, SizeTraits* _Al) {
+    internal static std.StillInfoAllocator* CopyStillInfoAllocator(std.StillInfoAllocator* p, SizeTraits* _Al) {
         return p;
     }
 
@@ -153,7 +153,7 @@ unsafe internal partial class Module1 {
     /// at 8, stored value at 12, and single flag bytes at 20 and 21. Each accessor returns an
     /// address into the node, so a write through it changes the node itself.
     /// </summary>
-    internal static sbyte* GetNodeColorField(std.iu._Node* _Pnode) {
+    internal static sbyte* GetNodeColorField(std.IntPairSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 21;
     }
 
@@ -161,16 +161,16 @@ unsafe internal partial class Module1 {
     /// The stored value begins at byte 12, right after the three link pointers. GetNodeValueAddress
     /// returns the same address.
     /// </summary>
-    internal static IntPair* GetNodeValueField(std.iu._Node* _Pnode) {
+    internal static IntPair* GetNodeValueField(std.IntPairSetTree._Node* _Pnode) {
         return (IntPair*)(((sbyte*)_Pnode) + 12);
     }
 
-    internal static std.iu._Node** GetNodeParentLink(std.iu._Node* _Pnode) {
-        return (std.iu._Node**)_Pnode;
+    internal static std.IntPairSetTree._Node** GetNodeParentLink(std.IntPairSetTree._Node* _Pnode) {
+        return (std.IntPairSetTree._Node**)_Pnode;
     }
 
-    internal static std.iu._Node** GetNodeRightLink(std.iu._Node* _Pnode) {
-        return (std.iu._Node**)(((sbyte*)_Pnode) + 8);
+    internal static std.IntPairSetTree._Node** GetNodeRightLink(std.IntPairSetTree._Node* _Pnode) {
+        return (std.IntPairSetTree._Node**)(((sbyte*)_Pnode) + 8);
     }
 
     /// <summary>
@@ -178,9 +178,9 @@ unsafe internal partial class Module1 {
     /// parent, left and right, so an empty tree needs no null checks: every walk that reaches the
     /// head stops there.
     /// </summary>
-    internal static std.ik* InitializeNodeList(std.ik* p, std.il* _Parg, IteratorTraits* _Al) {
-        std.iu._Node* _Newhead;
-        std.il _Comp;
+    internal static std.IntPairSet* InitializeNodeList(std.IntPairSet* p, std.IntPairLess* _Parg, IteratorTraits* _Al) {
+        std.IntPairSetTree._Node* _Newhead;
+        std.IntPairLess _Comp;
         // The comparator is copied into a local and never stored in the list, so it has no effect
         // on the built list.
         _Comp = *_Parg;
@@ -200,7 +200,7 @@ unsafe internal partial class Module1 {
     /// Returns the address of the head's parent field, the same field InitializeNodeList points
     /// back at the head. Writing through it replaces that link directly.
     /// </summary>
-    internal static std.iu._Node** GetListHeadLink(std.ik* p) {
+    internal static std.IntPairSetTree._Node** GetListHeadLink(std.IntPairSet* p) {
         return &p->_Myhead->_Parent;
     }
 
@@ -218,7 +218,7 @@ unsafe internal partial class Module1 {
     /// Example: (2,9) against (2,5) gives false, because 2 &lt; 2 fails and 9 &lt; 5 fails. (1,9)
     /// against (2,0) gives true, decided by 1 &lt; 2 alone.
     /// </summary>
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool IsKeyPairLess(std.il* p, IntPair* _Left, IntPair* _Right) {
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool IsKeyPairLess(std.IntPairLess* p, IntPair* _Left, IntPair* _Right) {
         int _Left_val3;
         int _Right_val3;
         _Left_val3 = _Left->_Val3;
@@ -230,7 +230,7 @@ unsafe internal partial class Module1 {
     /// A map node keeps its key at byte 12, the start of the stored pair, so the key address is
     /// also the pair address.
     /// </summary>
-    internal static int* GetMapNodeKeyAddress(std.jb._Node* _Pnode) {
+    internal static int* GetMapNodeKeyAddress(std.RecordSetTree._Node* _Pnode) {
         return (int*)(((sbyte*)_Pnode) + 12);
     }
 
@@ -238,8 +238,8 @@ unsafe internal partial class Module1 {
     /// Same head setup as InitializeNodeList, with BuyHeadNode creating the node. The map starts empty,
     /// with a self-linked nil head and a size of zero.
     /// </summary>
-    internal static RecordSet* InitializeMapHead(RecordSet* p, AllocArgs* _Parg, std.jc* _Al) {
-        std.jb._Node* _Newhead;
+    internal static RecordSet* InitializeMapHead(RecordSet* p, AllocArgs* _Parg, std.RecordSetAllocator* _Al) {
+        std.RecordSetTree._Node* _Newhead;
         AllocArgs _Comp;
         _Comp = *_Parg;
         p->_Myhead = _Newhead = BuyHeadNode(p);
@@ -257,7 +257,7 @@ unsafe internal partial class Module1 {
     /// after the check.
     /// </summary>
     internal static RecordSet.iterator* FindMapIteratorForKey(RecordSet* p, RecordSet.iterator* _Result, int* _Keyval) {
-        std.jb._Node* _Trynode;
+        std.RecordSetTree._Node* _Trynode;
         _Trynode = FindNode(p, _Keyval);
         _Result->_Mycont = null;
         _Result->_Ptr = _Trynode;
@@ -271,11 +271,11 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Returns the address of the head's left field, as GetSetHeadLink does for the set.
     /// </summary>
-    internal static std.jb._Node** GetMapHeadLink(RecordSet* p) {
+    internal static std.RecordSetTree._Node** GetMapHeadLink(RecordSet* p) {
         return &p->_Myhead->_Left;
     }
 
-    internal static std.jc* ForwardMapAllocator(std.jc* p) {
+    internal static std.RecordSetAllocator* ForwardMapAllocator(std.RecordSetAllocator* p) {
         return p;
     }
 
@@ -291,7 +291,7 @@ unsafe internal partial class Module1 {
     /// _Mycont is cleared first and set to the list only after the null check. The equality helpers
     /// need this binding, because they report an invalid parameter for unbound iterators.
     /// </summary>
-    internal static RecordSet.iterator* ConstructMapIterator(RecordSet.iterator* p, std.jb._Node* _Pnode, RecordSet* _Plist) {
+    internal static RecordSet.iterator* ConstructMapIterator(RecordSet.iterator* p, std.RecordSetTree._Node* _Pnode, RecordSet* _Plist) {
         p->_Mycont = null;
         p->_Ptr = _Pnode;
         if (_Plist == null) {
@@ -329,7 +329,7 @@ unsafe internal partial class Module1 {
         return p->_Ptr == _Right->_Ptr;
     }
 
-    internal static std.jb._Node* GetMapConstIteratorNode(RecordSet.const_iterator* p) {
+    internal static std.RecordSetTree._Node* GetMapConstIteratorNode(RecordSet.const_iterator* p) {
         return p->_Ptr;
     }
 
@@ -337,7 +337,7 @@ unsafe internal partial class Module1 {
     /// Copies the int key into _Val3 and the observer pointer into _Val4. Only the pointer is
     /// stored, and the pair does not take ownership of the observer it points to.
     /// </summary>
-    internal static std.it* ConstructMapPair(std.it* p, int* _Val1, ImporterWrapper.CDiscEventObserverImpl** _Val2) {
+    internal static std.RecordSetPair* ConstructMapPair(std.RecordSetPair* p, int* _Val1, ImporterWrapper.CDiscEventObserverImpl** _Val2) {
         p->_Val3 = *_Val1;
         p->_Val4 = *_Val2;
         return p;
@@ -347,7 +347,7 @@ unsafe internal partial class Module1 {
     /// Same binding order as ConstructMapIterator, but for set nodes. The node is stored, the
     /// container checked, then the container recorded.
     /// </summary>
-    internal static std.ik.iterator* ConstructSetIterator(std.ik.iterator* p, std.iu._Node* _Pnode, std.ik* _Plist) {
+    internal static std.IntPairSet.iterator* ConstructSetIterator(std.IntPairSet.iterator* p, std.IntPairSetTree._Node* _Pnode, std.IntPairSet* _Plist) {
         p->_Mycont = null;
         p->_Ptr = _Pnode;
         if (_Plist == null) {
@@ -360,15 +360,15 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Passes the iterator to DecrementIterator as a const iterator and returns the same pointer.
     /// </summary>
-    internal static std.ik.iterator* ReleaseSetIterator(std.ik.iterator* p) {
-        DecrementIterator((std.ik.const_iterator*)p);
+    internal static std.IntPairSet.iterator* ReleaseSetIterator(std.IntPairSet.iterator* p) {
+        DecrementIterator((std.IntPairSet.const_iterator*)p);
         return p;
     }
 
     /// <summary>
     /// Same same-container rule as IsMapConstIteratorEqual, applied to set iterators.
     /// </summary>
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool IsSetConstIteratorEqual(std.ik.const_iterator* p, std.ik.const_iterator* _Right) {
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool IsSetConstIteratorEqual(std.IntPairSet.const_iterator* p, std.IntPairSet.const_iterator* _Right) {
         std._Container_base* _Mycont;
         _Mycont = p->_Mycont;
         if (_Mycont == null || _Mycont != _Right->_Mycont) {
@@ -377,14 +377,14 @@ unsafe internal partial class Module1 {
         return p->_Ptr == _Right->_Ptr;
     }
 
-    internal static std.iu._Node* GetSetConstIteratorNode(std.ik.const_iterator* p) {
+    internal static std.IntPairSetTree._Node* GetSetConstIteratorNode(std.IntPairSet.const_iterator* p) {
         return p->_Ptr;
     }
 
     /// <summary>
     /// Zeroes _Mypair._Myval2 and returns p so the call can be chained.
     /// </summary>
-    internal static std.jj* ClearRootPointer(std.jj* p) {
+    internal static std.RootPointerHolder* ClearRootPointer(std.RootPointerHolder* p) {
         p->_Mypair._Myval2 = 0;
         return p;
     }
@@ -418,18 +418,18 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Byte 20 of the node, one byte before the flag that GetNodeColorField returns.
     /// </summary>
-    internal static sbyte* GetNodeBalanceField(std.iu._Node* _Pnode) {
+    internal static sbyte* GetNodeBalanceField(std.IntPairSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 20;
     }
 
     /// <summary>
     /// The left link sits at byte 4, between the parent link at 0 and the right link at 8.
     /// </summary>
-    internal static std.iu._Node** GetNodeLeftLink(std.iu._Node* _Pnode) {
-        return (std.iu._Node**)(((sbyte*)_Pnode) + 4);
+    internal static std.IntPairSetTree._Node** GetNodeLeftLink(std.IntPairSetTree._Node* _Pnode) {
+        return (std.IntPairSetTree._Node**)(((sbyte*)_Pnode) + 4);
     }
 
-    internal static IntPair* GetNodeValueAddress(std.iu._Node* _Pnode) {
+    internal static IntPair* GetNodeValueAddress(std.IntPairSetTree._Node* _Pnode) {
         return (IntPair*)(((sbyte*)_Pnode) + 12);
     }
 
@@ -437,7 +437,7 @@ unsafe internal partial class Module1 {
     /// Points the iterator at the head's left link, the smallest node (the head itself on an empty
     /// set). It binds the container without the null check the other iterator constructors perform.
     /// </summary>
-    internal static std.ik.iterator* ConstructSetBeginIterator(std.ik* p, std.ik.iterator* _Result) {
+    internal static std.IntPairSet.iterator* ConstructSetBeginIterator(std.IntPairSet* p, std.IntPairSet.iterator* _Result) {
         _Result->_Ptr = p->_Myhead->_Left;
         _Result->_Mycont = (std._Container_base*)p;
         return _Result;
@@ -446,7 +446,7 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Always 536870911 for the set, the same figure GetNodeMaxSize returns for its node allocator.
     /// </summary>
-    internal static uint GetSetMaxSize(std.ik* p) {
+    internal static uint GetSetMaxSize(std.IntPairSet* p) {
         return 536870911u;
     }
 
@@ -454,22 +454,22 @@ unsafe internal partial class Module1 {
     /// The head's left field, one of the three links InitializeNodeList sets to the head itself on
     /// an empty set.
     /// </summary>
-    internal static std.iu._Node** GetSetHeadLink(std.ik* p) {
+    internal static std.IntPairSetTree._Node** GetSetHeadLink(std.IntPairSet* p) {
         return &p->_Myhead->_Left;
     }
 
     /// <summary>
     /// The head's right field; on an empty set it points back at the head.
     /// </summary>
-    internal static std.iu._Node** GetSetSentinelLink(std.ik* p) {
+    internal static std.IntPairSetTree._Node** GetSetSentinelLink(std.IntPairSet* p) {
         return &p->_Myhead->_Right;
     }
 
     /// <summary>
     /// Copies the comparator into a local, leaves p untouched and returns it.
     /// </summary>
-    internal static std.jk* ConstructSetFromAllocator(std.jk* p, std.il* _Parg, IteratorTraits* _Al) {
-        std.il _Comp;
+    internal static std.IntPairSetAllocatorBase* ConstructSetFromAllocator(std.IntPairSetAllocatorBase* p, std.IntPairLess* _Parg, IteratorTraits* _Al) {
+        std.IntPairLess _Comp;
         _Comp = *_Parg;
         return p;
     }
@@ -484,39 +484,39 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Frees the node block in one delete, with the count ignored.
     /// </summary>
-    internal static void DeallocateSetNodes(std.jl* p, std.iu._Node* _Ptr, uint _Count) {
+    internal static void DeallocateSetNodes(std.IntPairSetNodeAllocator* p, std.IntPairSetTree._Node* _Ptr, uint _Count) {
         delete((void*)_Ptr);
     }
 
-    internal static void DestroyNodeLinkRange(std.jm* p, std.iu._Node** _Ptr) {
+    internal static void DestroyNodeLinkRange(std.IntPairSetNodePtrAllocator* p, std.IntPairSetTree._Node** _Ptr) {
     }
 
     /// <summary>
     /// Map nodes use the same byte layout as set nodes: links at 0, 4 and 8, value at 12, and flag
     /// bytes at 20 and 21.
     /// </summary>
-    internal static sbyte* GetMapNodeColorField(std.jb._Node* _Pnode) {
+    internal static sbyte* GetMapNodeColorField(std.RecordSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 21;
     }
 
-    internal static std.jb._Node** GetMapNodeParentLink(std.jb._Node* _Pnode) {
-        return (std.jb._Node**)_Pnode;
+    internal static std.RecordSetTree._Node** GetMapNodeParentLink(std.RecordSetTree._Node* _Pnode) {
+        return (std.RecordSetTree._Node**)_Pnode;
     }
 
-    internal static std.jb._Node** GetMapNodeLeftLink(std.jb._Node* _Pnode) {
-        return (std.jb._Node**)(((sbyte*)_Pnode) + 4);
+    internal static std.RecordSetTree._Node** GetMapNodeLeftLink(std.RecordSetTree._Node* _Pnode) {
+        return (std.RecordSetTree._Node**)(((sbyte*)_Pnode) + 4);
     }
 
-    internal static std.jb._Node** GetMapNodeRightLink(std.jb._Node* _Pnode) {
-        return (std.jb._Node**)(((sbyte*)_Pnode) + 8);
+    internal static std.RecordSetTree._Node** GetMapNodeRightLink(std.RecordSetTree._Node* _Pnode) {
+        return (std.RecordSetTree._Node**)(((sbyte*)_Pnode) + 8);
     }
 
     /// <summary>
     /// The pair stored at byte 12 holds the int key first, as GetMapNodeKeyAddress and
     /// GetPairFirstAddress rely on.
     /// </summary>
-    internal static std.it* GetMapNodeValueStorage(std.jb._Node* _Pnode) {
-        return (std.it*)(((sbyte*)_Pnode) + 12);
+    internal static std.RecordSetPair* GetMapNodeValueStorage(std.RecordSetTree._Node* _Pnode) {
+        return (std.RecordSetPair*)(((sbyte*)_Pnode) + 12);
     }
 
     /// <summary>
@@ -530,7 +530,7 @@ unsafe internal partial class Module1 {
     /// Same wrapping as FindMapIteratorForKey, but the node comes from LowerBoundNode instead of FindNode.
     /// </summary>
     internal static RecordSet.iterator* FindMapLowerBoundIterator(RecordSet* p, RecordSet.iterator* _Result, int* _Keyval) {
-        std.jb._Node* _Trynode;
+        std.RecordSetTree._Node* _Trynode;
         _Trynode = LowerBoundNode(p, _Keyval);
         _Result->_Mycont = null;
         _Result->_Ptr = _Trynode;
@@ -544,20 +544,20 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// The head's right field, the counterpart of GetMapHeadLink's left field.
     /// </summary>
-    internal static std.jb._Node** GetMapSentinelLink(RecordSet* p) {
+    internal static std.RecordSetTree._Node** GetMapSentinelLink(RecordSet* p) {
         return &p->_Myhead->_Right;
     }
 
     /// <summary>
     /// The comparator is copied into a local only, and p is returned as given.
     /// </summary>
-    internal static std.jo* ConstructMapFromComparer(std.jo* p, AllocArgs* _Parg, std.jc* _Al) {
+    internal static std.RecordSetComparerBase* ConstructMapFromComparer(std.RecordSetComparerBase* p, AllocArgs* _Parg, std.RecordSetAllocator* _Al) {
         AllocArgs _Comp;
         _Comp = *_Parg;
         return p;
     }
 
-    [System.Runtime.CompilerServices.SpecialName] internal static std.jc* AssignMapAllocator(std.jc* p, std.jc* _Right) {
+    [System.Runtime.CompilerServices.SpecialName] internal static std.RecordSetAllocator* AssignMapAllocator(std.RecordSetAllocator* p, std.RecordSetAllocator* _Right) {
         return p;
     }
 
@@ -565,18 +565,18 @@ unsafe internal partial class Module1 {
     /// The first member of the pair, the int key, sits at byte 0, so the pair pointer is
     /// reinterpreted as an int pointer.
     /// </summary>
-    internal static int* GetPairFirstAddress(std.it* _Val) {
+    internal static int* GetPairFirstAddress(std.RecordSetPair* _Val) {
         return (int*)_Val;
     }
 
     /// <summary>
     /// The node block is deleted whole, with the count ignored.
     /// </summary>
-    internal static void DeallocateMapNodes(std.jq* p, std.jb._Node* _Ptr, uint _Count) {
+    internal static void DeallocateMapNodes(std.RecordSetNodeAllocator* p, std.RecordSetTree._Node* _Ptr, uint _Count) {
         delete((void*)_Ptr);
     }
 
-    internal static void DestroyMapNodeLinkRange(std.jr* p, std.jb._Node** _Ptr) {
+    internal static void DestroyMapNodeLinkRange(std.RecordSetNodePtrAllocator* p, std.RecordSetTree._Node** _Ptr) {
     }
 
     /// <summary>
@@ -592,7 +592,7 @@ unsafe internal partial class Module1 {
     /// Const counterpart of ConstructMapIterator, with the same order: clear, store node, check
     /// list, bind.
     /// </summary>
-    internal static RecordSet.const_iterator* ConstructMapConstIterator(RecordSet.const_iterator* p, std.jb._Node* _Pnode, RecordSet* _Plist) {
+    internal static RecordSet.const_iterator* ConstructMapConstIterator(RecordSet.const_iterator* p, std.RecordSetTree._Node* _Pnode, RecordSet* _Plist) {
         p->_Mycont = null;
         p->_Ptr = _Pnode;
         if (_Plist == null) {
@@ -613,7 +613,7 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Const set iterator built with the same null check on the owning set as ConstructSetIterator.
     /// </summary>
-    internal static std.ik.const_iterator* ConstructSetConstIterator(std.ik.const_iterator* p, std.iu._Node* _Pnode, std.ik* _Plist) {
+    internal static std.IntPairSet.const_iterator* ConstructSetConstIterator(std.IntPairSet.const_iterator* p, std.IntPairSetTree._Node* _Pnode, std.IntPairSet* _Plist) {
         p->_Mycont = null;
         p->_Ptr = _Pnode;
         if (_Plist == null) {
@@ -626,7 +626,7 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Calls DecrementIterator directly, the const counterpart of ReleaseSetIterator.
     /// </summary>
-    internal static std.ik.const_iterator* ReleaseSetConstIterator(std.ik.const_iterator* p) {
+    internal static std.IntPairSet.const_iterator* ReleaseSetConstIterator(std.IntPairSet.const_iterator* p) {
         DecrementIterator(p);
         return p;
     }
@@ -663,7 +663,7 @@ unsafe internal partial class Module1 {
     /// The still-info iterator uses the same inclusive range check, reading first and last through
     /// StillInfoVector.
     /// </summary>
-    internal static std.ds* ConstructStillInfoIterator(std.ds* p, CHDDStillInfo** _Ptr, std._Container_base* _Pvector) {
+    internal static StillInfoIterator* ConstructStillInfoIterator(StillInfoIterator* p, CHDDStillInfo** _Ptr, std._Container_base* _Pvector) {
         p->_Mycont = null;
         if (_Pvector == null || ((StillInfoVector*)_Pvector)->_Myfirst > _Ptr || (_Ptr > ((StillInfoVector*)_Pvector)->_Mylast)) {
             _invalid_parameter_noinfo();
@@ -676,7 +676,7 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Const still-info form of the same range check and binding.
     /// </summary>
-    internal static std.be* ConstructStillInfoConstIterator(std.be* p, CHDDStillInfo** _Ptr, std._Container_base* _Pvector) {
+    internal static StillInfoConstIterator* ConstructStillInfoConstIterator(StillInfoConstIterator* p, CHDDStillInfo** _Ptr, std._Container_base* _Pvector) {
         p->_Mycont = null;
         if (_Pvector == null || ((StillInfoVector*)_Pvector)->_Myfirst > _Ptr || (_Ptr > ((StillInfoVector*)_Pvector)->_Mylast)) {
             _invalid_parameter_noinfo();
@@ -690,17 +690,17 @@ unsafe internal partial class Module1 {
     /// Unbinds the iterator from its container by clearing _Mycont only; the pointer field is left
     /// as it was.
     /// </summary>
-    internal static std.js* ClearVideoInfoRef(std.js* p) {
+    internal static std.VideoInfoIteratorBase* ClearVideoInfoRef(std.VideoInfoIteratorBase* p) {
         p->_Mycont = null;
         return p;
     }
 
-    internal static std.du* ClearStillInfoRef(std.du* p) {
+    internal static std.StillInfoIteratorBase* ClearStillInfoRef(std.StillInfoIteratorBase* p) {
         p->_Mycont = null;
         return p;
     }
 
-    internal static std.dv* ClearNodeRef(std.dv* p) {
+    internal static std.NodeIteratorBase* ClearNodeRef(std.NodeIteratorBase* p) {
         p->_Mycont = null;
         return p;
     }
@@ -719,8 +719,8 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// The comparator is copied and discarded, and p is returned unchanged.
     /// </summary>
-    internal static std.jt* ConstructSetFromNodeAllocator(std.jt* p, std.il* _Parg, IteratorTraits* _Al) {
-        std.il _Comp;
+    internal static std.IntPairSetNodeAllocatorBase* ConstructSetFromNodeAllocator(std.IntPairSetNodeAllocatorBase* p, std.IntPairLess* _Parg, IteratorTraits* _Al) {
+        std.IntPairLess _Comp;
         _Comp = *_Parg;
         return p;
     }
@@ -732,7 +732,7 @@ unsafe internal partial class Module1 {
         return 536870911u;
     }
 
-    internal static sbyte* GetMapNodeBalanceField(std.jb._Node* _Pnode) {
+    internal static sbyte* GetMapNodeBalanceField(std.RecordSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 20;
     }
 
@@ -750,8 +750,8 @@ unsafe internal partial class Module1 {
     /// subtree and B. Recursion depth follows right branches only, while left branches are handled
     /// by the loop.
     /// </summary>
-    internal static void DestroyMapTree(RecordSet* p, std.jb._Node* _Rootnode) {
-        std.jb._Node* _Right;
+    internal static void DestroyMapTree(RecordSet* p, std.RecordSetTree._Node* _Rootnode) {
+        std.RecordSetTree._Node* _Right;
         _Right = _Rootnode;
         // _Right always holds the node being visited when the body starts. It is reset to the new
         // _Rootnode after each deletion.
@@ -768,17 +768,17 @@ unsafe internal partial class Module1 {
     /// The head's parent field serves as the root link, the same field InitializeMapHead first
     /// points back at the head.
     /// </summary>
-    internal static std.jb._Node** GetMapRootLink(RecordSet* p) {
+    internal static std.RecordSetTree._Node** GetMapRootLink(RecordSet* p) {
         return &p->_Myhead->_Parent;
     }
 
-    internal static std.ju* ConstructMultiMapFromComparer(std.ju* p, AllocArgs* _Parg, std.jc* _Al) {
+    internal static std.RecordSetMultiComparerBase* ConstructMultiMapFromComparer(std.RecordSetMultiComparerBase* p, AllocArgs* _Parg, std.RecordSetAllocator* _Al) {
         AllocArgs _Comp;
         _Comp = *_Parg;
         return p;
     }
 
-    internal static void DestroyMapNode(std.jq* p, std.jb._Node* _Ptr) {
+    internal static void DestroyMapNode(std.RecordSetNodeAllocator* p, std.RecordSetTree._Node* _Ptr) {
     }
 
     internal static RecordSet.const_iterator* ReleaseMapConstIteratorState(RecordSet.const_iterator* p) {
@@ -789,7 +789,7 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Uses the same container rule as IsSetConstIteratorEqual but returns the negated comparison.
     /// </summary>
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool IsSetConstIteratorNotEqual(std.ik.const_iterator* p, std.ik.const_iterator* _Right) {
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] internal static bool IsSetConstIteratorNotEqual(std.IntPairSet.const_iterator* p, std.IntPairSet.const_iterator* _Right) {
         std._Container_base* _Mycont;
         _Mycont = p->_Mycont;
         if (_Mycont == null || _Mycont != _Right->_Mycont) {
@@ -802,8 +802,8 @@ unsafe internal partial class Module1 {
     /// Same traversal as DestroyMapTree for set nodes: recurse right, step left, delete the visited
     /// node, and stop at the nil head.
     /// </summary>
-    internal static void DestroySetTree(std.ik* p, std.iu._Node* _Rootnode) {
-        std.iu._Node* _Right;
+    internal static void DestroySetTree(std.IntPairSet* p, std.IntPairSetTree._Node* _Rootnode) {
+        std.IntPairSetTree._Node* _Right;
         _Right = _Rootnode;
         for ( ; _Rootnode->_Isnil == 0; _Right = _Rootnode) {
             DestroySetTree(p, _Rootnode->_Right);
@@ -812,39 +812,39 @@ unsafe internal partial class Module1 {
         }
     }
 
-    internal static std.iu* ConstructSetBase(std.iu* p, std.il* _Parg, IteratorTraits* _Al) {
-        std.il _Comp;
+    internal static std.IntPairSetTree* ConstructSetBase(std.IntPairSetTree* p, std.IntPairLess* _Parg, IteratorTraits* _Al) {
+        std.IntPairLess _Comp;
         _Comp = *_Parg;
         return p;
     }
 
-    internal static void DestroySetNode(std.jl* p, std.iu._Node* _Ptr) {
+    internal static void DestroySetNode(std.IntPairSetNodeAllocator* p, std.IntPairSetTree._Node* _Ptr) {
     }
 
     /// <summary>
     /// Copies the link only when the destination address is non-null; a null destination is
     /// silently ignored.
     /// </summary>
-    internal static void AssignNodeLink(std.jm* p, std.iu._Node** _Ptr, std.iu._Node** _Val) {
+    internal static void AssignNodeLink(std.IntPairSetNodePtrAllocator* p, std.IntPairSetTree._Node** _Ptr, std.IntPairSetTree._Node** _Val) {
         if (_Ptr != null) {
             *_Ptr = *_Val;
         }
     }
 
-    internal static std.jb* ConstructMapBase(std.jb* p, AllocArgs* _Parg, std.jc* _Al) {
+    internal static std.RecordSetTree* ConstructMapBase(std.RecordSetTree* p, AllocArgs* _Parg, std.RecordSetAllocator* _Al) {
         AllocArgs _Comp;
         _Comp = *_Parg;
         return p;
     }
 
-    internal static uint GetMapAllocatorMaxSize(std.jc* p) {
+    internal static uint GetMapAllocatorMaxSize(std.RecordSetAllocator* p) {
         return 536870911u;
     }
 
     /// <summary>
     /// Same null-guarded link copy as AssignNodeLink, for map node links.
     /// </summary>
-    internal static void AssignMapNodeLink(std.jr* p, std.jb._Node** _Ptr, std.jb._Node** _Val) {
+    internal static void AssignMapNodeLink(std.RecordSetNodePtrAllocator* p, std.RecordSetTree._Node** _Ptr, std.RecordSetTree._Node** _Val) {
         if (_Ptr != null) {
             *_Ptr = *_Val;
         }
@@ -853,23 +853,23 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// Passes the iterator to IncrementIterator as a const iterator and returns the same pointer.
     /// </summary>
-    internal static std.ik.iterator* ReleaseSetIteratorHandle(std.ik.iterator* p) {
-        IncrementIterator((std.ik.const_iterator*)p);
+    internal static std.IntPairSet.iterator* ReleaseSetIteratorHandle(std.IntPairSet.iterator* p) {
+        IncrementIterator((std.IntPairSet.const_iterator*)p);
         return p;
     }
 
     /// <summary>
     /// Takes the comparator by value and returns p unchanged.
     /// </summary>
-    internal static std.ja* ConstructSetFromValue(std.ja* p, std.il _Parg) {
+    internal static std.IntPairSetTraits* ConstructSetFromValue(std.IntPairSetTraits* p, std.IntPairLess _Parg) {
         return p;
     }
 
-    internal static std.jp* ConstructMapFromValue(std.jp* p, AllocArgs _Parg) {
+    internal static std.RecordSetTraits* ConstructMapFromValue(std.RecordSetTraits* p, AllocArgs _Parg) {
         return p;
     }
 
-    internal static std.ik.const_iterator* ReleaseSetConstIteratorHandle(std.ik.const_iterator* p) {
+    internal static std.IntPairSet.const_iterator* ReleaseSetConstIteratorHandle(std.IntPairSet.const_iterator* p) {
         IncrementIterator(p);
         return p;
     }
@@ -899,7 +899,7 @@ unsafe internal partial class Module1 {
         return (_Left_val3 < _Right->_Val3) || ((_Right->_Val3 >= _Left_val3) && (_Left->_Val4 < _Right->_Val4));
     }
 
-    internal static void DestroyNodeLinkSlot(std.iu._Node** _Ptr) {
+    internal static void DestroyNodeLinkSlot(std.IntPairSetTree._Node** _Ptr) {
     }
 
     /// <summary>
@@ -912,42 +912,42 @@ unsafe internal partial class Module1 {
         *_Right = _Tmp;
     }
 
-    internal static void DestroyMapNodeLinkSlot(std.jb._Node** _Ptr) {
+    internal static void DestroyMapNodeLinkSlot(std.RecordSetTree._Node** _Ptr) {
     }
 
-    internal static std.jm* ConstructNodeLinkAllocator(std.jm* p, IteratorTraits* _Al) {
+    internal static std.IntPairSetNodePtrAllocator* ConstructNodeLinkAllocator(std.IntPairSetNodePtrAllocator* p, IteratorTraits* _Al) {
         return p;
     }
 
-    internal static std.jr* ConstructMapNodePtrAllocator(std.jr* p, std.jc* _Al) {
+    internal static std.RecordSetNodePtrAllocator* ConstructMapNodePtrAllocator(std.RecordSetNodePtrAllocator* p, std.RecordSetAllocator* _Al) {
         return p;
     }
 
-    internal static void DestroyMapNodeStorage(std.jb._Node* _Ptr) {
+    internal static void DestroyMapNodeStorage(std.RecordSetTree._Node* _Ptr) {
     }
 
-    internal static std.jl* ConstructSetNodeAllocator(std.jl* p, IteratorTraits* _Al) {
+    internal static std.IntPairSetNodeAllocator* ConstructSetNodeAllocator(std.IntPairSetNodeAllocator* p, IteratorTraits* _Al) {
         return p;
     }
 
-    internal static void DestroySetNodeStorage(std.iu._Node* _Ptr) {
+    internal static void DestroySetNodeStorage(std.IntPairSetTree._Node* _Ptr) {
     }
 
     /// <summary>
     /// A null destination is skipped, so the value is written only when there is somewhere to store
     /// it.
     /// </summary>
-    internal static void AssignSetNodeLink(std.iu._Node** _Ptr, std.iu._Node** _Val) {
+    internal static void AssignSetNodeLink(std.IntPairSetTree._Node** _Ptr, std.IntPairSetTree._Node** _Val) {
         if (_Ptr != null) {
             *_Ptr = *_Val;
         }
     }
 
-    internal static std.jq* ConstructMapNodeAllocator(std.jq* p, std.jc* _Al) {
+    internal static std.RecordSetNodeAllocator* ConstructMapNodeAllocator(std.RecordSetNodeAllocator* p, std.RecordSetAllocator* _Al) {
         return p;
     }
 
-    internal static void AssignMapNodeLinkSlot(std.jb._Node** _Ptr, std.jb._Node** _Val) {
+    internal static void AssignMapNodeLinkSlot(std.RecordSetTree._Node** _Ptr, std.RecordSetTree._Node** _Val) {
         if (_Ptr != null) {
             *_Ptr = *_Val;
         }
@@ -1199,21 +1199,21 @@ unsafe internal partial class Module1 {
         return (CHDDStillInfo**)@new(_Count * (uint)sizeof(CHDDStillInfo*));
     }
 
-    internal static std.iu._Node* BuyHeadNode(std.ik* p) {
-        return (std.iu._Node*)@new((uint)sizeof(std.iu._Node));
+    internal static std.IntPairSetTree._Node* BuyHeadNode(std.IntPairSet* p) {
+        return (std.IntPairSetTree._Node*)@new((uint)sizeof(std.IntPairSetTree._Node));
     }
 
-    internal static std.jb._Node* BuyHeadNode(RecordSet* p) {
-        return (std.jb._Node*)@new((uint)sizeof(std.jb._Node));
+    internal static std.RecordSetTree._Node* BuyHeadNode(RecordSet* p) {
+        return (std.RecordSetTree._Node*)@new((uint)sizeof(std.RecordSetTree._Node));
     }
 
     /// <summary>
     /// Walks down from the root, the head's parent, and returns the first node whose key is not
     /// less than *_Keyval, or the head when every key is less.
     /// </summary>
-    internal static std.jb._Node* LowerBoundNode(RecordSet* p, int* _Keyval) {
-        std.jb._Node* _Wherenode = p->_Myhead;
-        std.jb._Node* _Pnode = p->_Myhead->_Parent;
+    internal static std.RecordSetTree._Node* LowerBoundNode(RecordSet* p, int* _Keyval) {
+        std.RecordSetTree._Node* _Wherenode = p->_Myhead;
+        std.RecordSetTree._Node* _Pnode = p->_Myhead->_Parent;
         while (_Pnode->_Isnil == 0) {
             if (*GetMapNodeKeyAddress(_Pnode) < *_Keyval) {
                 _Pnode = _Pnode->_Right;
@@ -1228,16 +1228,16 @@ unsafe internal partial class Module1 {
     /// <summary>
     /// The node whose key equals *_Keyval, or the head when the map holds no such key.
     /// </summary>
-    internal static std.jb._Node* FindNode(RecordSet* p, int* _Keyval) {
-        std.jb._Node* _Where = LowerBoundNode(p, _Keyval);
+    internal static std.RecordSetTree._Node* FindNode(RecordSet* p, int* _Keyval) {
+        std.RecordSetTree._Node* _Where = LowerBoundNode(p, _Keyval);
         return (_Where == p->_Myhead || *_Keyval < *GetMapNodeKeyAddress(_Where)) ? p->_Myhead : _Where;
     }
 
     /// <summary>
     /// Moves the iterator to the next node in key order; the head (end) stays where it is.
     /// </summary>
-    internal static std.ik.const_iterator* IncrementIterator(std.ik.const_iterator* p) {
-        std.iu._Node* _Node = p->_Ptr;
+    internal static std.IntPairSet.const_iterator* IncrementIterator(std.IntPairSet.const_iterator* p) {
+        std.IntPairSetTree._Node* _Node = p->_Ptr;
         if (_Node->_Isnil != 0) {
             return p;
         }
@@ -1247,7 +1247,7 @@ unsafe internal partial class Module1 {
                 _Node = _Node->_Left;
             }
         } else {
-            std.iu._Node* _Parent;
+            std.IntPairSetTree._Node* _Parent;
             while ((_Parent = _Node->_Parent)->_Isnil == 0 && _Node == _Parent->_Right) {
                 _Node = _Parent;
             }
@@ -1261,8 +1261,8 @@ unsafe internal partial class Module1 {
     /// Moves the iterator to the previous node in key order; from the head (end) it goes to the
     /// last node, which the head's right link holds.
     /// </summary>
-    internal static std.ik.const_iterator* DecrementIterator(std.ik.const_iterator* p) {
-        std.iu._Node* _Node = p->_Ptr;
+    internal static std.IntPairSet.const_iterator* DecrementIterator(std.IntPairSet.const_iterator* p) {
+        std.IntPairSetTree._Node* _Node = p->_Ptr;
         if (_Node->_Isnil != 0) {
             _Node = _Node->_Right;
         } else if (_Node->_Left->_Isnil == 0) {
@@ -1271,7 +1271,7 @@ unsafe internal partial class Module1 {
                 _Node = _Node->_Right;
             }
         } else {
-            std.iu._Node* _Parent;
+            std.IntPairSetTree._Node* _Parent;
             while ((_Parent = _Node->_Parent)->_Isnil == 0 && _Node == _Parent->_Left) {
                 _Node = _Parent;
             }
@@ -1285,12 +1285,12 @@ unsafe internal partial class Module1 {
     /// Map nodes have the same links as set nodes, so the set's steps serve the map too.
     /// </summary>
     internal static RecordSet.const_iterator* IncrementIterator(RecordSet.const_iterator* p) {
-        IncrementIterator((std.ik.const_iterator*)p);
+        IncrementIterator((std.IntPairSet.const_iterator*)p);
         return p;
     }
 
     internal static RecordSet.const_iterator* DecrementIterator(RecordSet.const_iterator* p) {
-        DecrementIterator((std.ik.const_iterator*)p);
+        DecrementIterator((std.IntPairSet.const_iterator*)p);
         return p;
     }
 

@@ -94,7 +94,7 @@ internal struct NodeList
     internal struct const_iterator { }
 }
 
-internal struct ha
+internal struct NodeListTree
 {
     internal struct _Node { }
 }
@@ -168,6 +168,18 @@ internal unsafe struct VideoInfoConstIterator
     public CHDDVideoContentInfo** _Ptr;
 }
 
+internal unsafe struct StillInfoIterator
+{
+    public std._Container_base* _Mycont;
+    public CHDDStillInfo** _Ptr;
+}
+
+internal unsafe struct StillInfoConstIterator
+{
+    public std._Container_base* _Mycont;
+    public CHDDStillInfo** _Ptr;
+}
+
 internal unsafe struct StillInfoVector
 {
     public CHDDStillInfo** _Myfirst;
@@ -177,11 +189,11 @@ internal unsafe struct StillInfoVector
 
 internal unsafe struct RecordSet
 {
-    public std.jb._Node* _Myhead;
+    public std.RecordSetTree._Node* _Myhead;
     public int _Mysize;
 
-    internal struct iterator { public std._Container_base* _Mycont; public std.jb._Node* _Ptr; }
-    internal struct const_iterator { public std._Container_base* _Mycont; public std.jb._Node* _Ptr; }
+    internal struct iterator { public std._Container_base* _Mycont; public std.RecordSetTree._Node* _Ptr; }
+    internal struct const_iterator { public std._Container_base* _Mycont; public std.RecordSetTree._Node* _Ptr; }
 }
 
 /// <summary>

@@ -121,44 +121,42 @@ namespace std
 		internal struct const_iterator { }
 	}
 
-	internal unsafe struct ik
+	internal unsafe struct IntPairSet
 	{
-		public iu._Node* _Myhead;
+		public IntPairSetTree._Node* _Myhead;
 		public int _Mysize;
 
-		internal struct iterator { public _Container_base* _Mycont; public iu._Node* _Ptr; }
-		internal struct const_iterator { public _Container_base* _Mycont; public iu._Node* _Ptr; }
+		internal struct iterator { public _Container_base* _Mycont; public IntPairSetTree._Node* _Ptr; }
+		internal struct const_iterator { public _Container_base* _Mycont; public IntPairSetTree._Node* _Ptr; }
 	}
 
-	internal unsafe struct iu
+	internal unsafe struct IntPairSetTree
 	{
 		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public IntPair _Myval; public sbyte _Color; public sbyte _Isnil; }
 	}
 
-	internal unsafe struct jb
+	internal unsafe struct RecordSetTree
 	{
-		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public it _Myval; public sbyte _Color; public sbyte _Isnil; }
+		internal struct _Node { public _Node* _Parent; public _Node* _Left; public _Node* _Right; public RecordSetPair _Myval; public sbyte _Color; public sbyte _Isnil; }
 	}
 
-	internal unsafe struct it { public int _Val3; public ImporterWrapper.CDiscEventObserverImpl* _Val4; }
-	internal unsafe struct ds { public _Container_base* _Mycont; public CHDDStillInfo** _Ptr; }
-	internal unsafe struct be { public _Container_base* _Mycont; public CHDDStillInfo** _Ptr; }
-	internal unsafe struct js { public _Container_base* _Mycont; }
-	internal unsafe struct du { public _Container_base* _Mycont; }
-	internal unsafe struct dv { public _Container_base* _Mycont; }
-	internal struct jj { public Pair _Mypair; internal struct Pair { public int _Myval2; } }
-	internal struct dj { }
-	internal struct dk { }
-	internal struct il { }
-	internal struct ja { }
-	internal struct jc { }
-	internal struct jk { }
-	internal struct jl { }
-	internal struct jm { }
-	internal struct jo { }
-	internal struct jp { }
-	internal struct jq { }
-	internal struct jr { }
-	internal struct jt { }
-	internal struct ju { }
+	internal unsafe struct RecordSetPair { public int _Val3; public ImporterWrapper.CDiscEventObserverImpl* _Val4; }
+	internal unsafe struct VideoInfoIteratorBase { public _Container_base* _Mycont; }
+	internal unsafe struct StillInfoIteratorBase { public _Container_base* _Mycont; }
+	internal unsafe struct NodeIteratorBase { public _Container_base* _Mycont; }
+	internal struct RootPointerHolder { public Pair _Mypair; internal struct Pair { public int _Myval2; } }
+	internal struct VideoInfoAllocator { }
+	internal struct StillInfoAllocator { }
+	internal struct IntPairLess { }
+	internal struct IntPairSetTraits { }
+	internal struct RecordSetAllocator { }
+	internal struct IntPairSetAllocatorBase { }
+	internal struct IntPairSetNodeAllocator { }
+	internal struct IntPairSetNodePtrAllocator { }
+	internal struct RecordSetComparerBase { }
+	internal struct RecordSetTraits { }
+	internal struct RecordSetNodeAllocator { }
+	internal struct RecordSetNodePtrAllocator { }
+	internal struct IntPairSetNodeAllocatorBase { }
+	internal struct RecordSetMultiComparerBase { }
 }
