@@ -833,7 +833,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern unsafe bool IsAudioControlEnabled(SonyVzAudioControl* self);
+    public static extern unsafe bool UninitAudioControl(SonyVzAudioControl* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
@@ -877,7 +877,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     [DllImport("ImporterNative", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern unsafe SonyVzAudioControl* CloneAudioControl(SonyVzAudioControl* self);
+    public static extern unsafe SonyVzAudioControl* ConstructAudioControl(SonyVzAudioControl* self);
 
     /// <summary>
     /// SysStringByteLen returns a BSTR's length in bytes, not counting the terminator: a

@@ -608,43 +608,43 @@ internal partial class Module1
   /// This body is empty, like the nine methods after it, so the call returns without touching
   /// callback; the Forward* methods below are the ones that reach managed code.
   /// </summary>
-  internal static unsafe void CapturingCompleted2(IAnalogCallback* callback)
+  internal static unsafe void CapturingCompleted(IAnalogCallback* callback)
   {
   }
 
-  internal static unsafe void WritingTickTime2(IAnalogCallback* callback, uint tickTime)
+  internal static unsafe void WritingTickTime(IAnalogCallback* callback, uint tickTime)
   {
   }
 
-  internal static unsafe void NotifyAnalogCapturingScheduled2(IAnalogCallback* callback)
+  internal static unsafe void NotifyAnalogCapturingScheduled(IAnalogCallback* callback)
   {
   }
 
-  internal static unsafe void NotifyAnalogCapturingExistMceUIExe2(IAnalogCallback* callback)
+  internal static unsafe void NotifyAnalogCapturingExistMceUIExe(IAnalogCallback* callback)
   {
   }
 
-  internal static unsafe void NotifyAnalogCapturingDiskIsFull2(IAnalogCallback* callback)
+  internal static unsafe void NotifyAnalogCapturingDiskIsFull(IAnalogCallback* callback)
   {
   }
 
-  internal static unsafe void NotifyStopProgram2(IAnalogCallback* callback, StopProgram method)
+  internal static unsafe void NotifyStopProgram(IAnalogCallback* callback, StopProgram method)
   {
   }
 
-  internal static unsafe void NotifyCapturingFailed2(IAnalogCallback* callback, int errorcode)
+  internal static unsafe void NotifyCapturingFailed(IAnalogCallback* callback, int errorcode)
   {
   }
 
-  internal static unsafe void NotifyCopyProtectChanged2(IAnalogCallback* callback, [MarshalAs(UnmanagedType.U1)] bool bChange)
+  internal static unsafe void NotifyCopyProtectChanged(IAnalogCallback* callback, [MarshalAs(UnmanagedType.U1)] bool bChange)
   {
   }
 
-  internal static unsafe void NotifyTunerReleased2(IAnalogCallback* callback)
+  internal static unsafe void NotifyTunerReleased(IAnalogCallback* callback)
   {
   }
 
-  internal static unsafe void NotifyNASReadOnly2(IAnalogCallback* callback)
+  internal static unsafe void NotifyNASReadOnly(IAnalogCallback* callback)
   {
   }
 
@@ -1094,7 +1094,7 @@ internal partial class Module1
     return allocator;
   }
 
-  internal static unsafe void AssignNodeLink2(ListBase._Node** _Ptr, ListBase._Node** _Val)
+  internal static unsafe void AssignNodeLink(ListBase._Node** _Ptr, ListBase._Node** _Val)
   {
     if (_Ptr != null)
     {

@@ -587,7 +587,7 @@ internal partial class Module1
 
     internal unsafe static void ClearContentInfo(CHDDVideoContentInfo* p)
     {
-        ClearBuList((AtlHandleList*)((nint)p + 8));
+        ClearAtlHandleList((AtlHandleList*)((nint)p + 8));
         var node = *(SplitInfoList.CNode**)((nint)p + 36 + 4);
         while (node != null)
         {
@@ -601,12 +601,12 @@ internal partial class Module1
         *(int*)((nint)p + 36 + 20) = 0;
     }
 
-    internal unsafe static AtlHandleList* GetContentInfoHeader(CHDDVideoContentInfo* p)
+    internal unsafe static AtlHandleList* GetContentFilePaths(CHDDVideoContentInfo* p)
     {
         return (AtlHandleList*)((nint)p + 8);
     }
 
-    internal unsafe static SplitInfoList* GetContentInfoList(CHDDVideoContentInfo* p)
+    internal unsafe static SplitInfoList* GetContentSplitInfos(CHDDVideoContentInfo* p)
     {
         return (SplitInfoList*)((nint)p + 36);
     }
@@ -627,33 +627,33 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool HasContentFlagA(CHDDVideoContentInfo* p)
+    internal unsafe static bool IsMpeg2psOrAvchd(CHDDVideoContentInfo* p)
     {
         return *(byte*)((nint)p + 120) != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool HasContentFlagB(CHDDVideoContentInfo* p)
+    internal unsafe static bool IsAVCHD(CHDDVideoContentInfo* p)
     {
         return *(byte*)((nint)p + 121) != 0;
     }
 
-    internal unsafe static int GetContentIntField(CHDDVideoContentInfo* p)
+    internal unsafe static int GetContentWidth(CHDDVideoContentInfo* p)
     {
         return *(int*)((nint)p + 124);
     }
 
-    internal unsafe static ATL.AtlHandle* GetStillInfoFirst(CHDDStillInfo* p)
+    internal unsafe static ATL.AtlHandle* GetStillCaptionTitle(CHDDStillInfo* p)
     {
         return (ATL.AtlHandle*)((nint)p + 8);
     }
 
-    internal unsafe static ATL.AtlHandle* GetStillInfoSecond(CHDDStillInfo* p)
+    internal unsafe static ATL.AtlHandle* GetStillPhotoDateTime(CHDDStillInfo* p)
     {
         return (ATL.AtlHandle*)((nint)p + 12);
     }
 
-    internal unsafe static ATL.AtlHandle* GetStillInfoThird(CHDDStillInfo* p)
+    internal unsafe static ATL.AtlHandle* GetStillSource(CHDDStillInfo* p)
     {
         return (ATL.AtlHandle*)((nint)p + 16);
     }
@@ -728,19 +728,19 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static std.ValueTraits* AssignCvView(std.ValueTraits* p, std.ValueTraits* s)
+    internal unsafe static std.ValueTraits* AssignValueTraits(std.ValueTraits* p, std.ValueTraits* s)
     {
         return p;
     }
 
     [SpecialName]
-    internal unsafe static std.RangeTraits* AssignCxView(std.RangeTraits* p, std.RangeTraits* s)
+    internal unsafe static std.RangeTraits* AssignRangeTraits(std.RangeTraits* p, std.RangeTraits* s)
     {
         return p;
     }
 
     [SpecialName]
-    internal unsafe static std.SizeTraits* AssignCzView(std.SizeTraits* p, std.SizeTraits* s)
+    internal unsafe static std.SizeTraits* AssignSizeTraits(std.SizeTraits* p, std.SizeTraits* s)
     {
         return p;
     }
@@ -813,7 +813,7 @@ internal partial class Module1
         return 1073741823u;
     }
 
-    internal unsafe static void ClearBuList(AtlHandleList* p)
+    internal unsafe static void ClearAtlHandleList(AtlHandleList* p)
     {
         var node = *(AtlHandleList.CNode**)((nint)p + 4);
         if (node != null)
@@ -833,19 +833,19 @@ internal partial class Module1
         *(int*)((nint)p + 20) = 0;
     }
 
-    internal unsafe static __POSITION* GetBuListHead(AtlHandleList* p)
+    internal unsafe static __POSITION* GetAtlHandleListHeadPosition(AtlHandleList* p)
     {
         return *(__POSITION**)((nint)p + 4);
     }
 
-    internal unsafe static ATL.AtlHandle* RemoveBuListNode(AtlHandleList* p, __POSITION** rPosition)
+    internal unsafe static ATL.AtlHandle* GetNextAtlHandleListNode(AtlHandleList* p, __POSITION** rPosition)
     {
         var node = *(AtlHandleList.CNode**)rPosition;
         *rPosition = *(__POSITION**)node;
         return (ATL.AtlHandle*)((nint)node + 8);
     }
 
-    internal unsafe static void ClearBvList(SplitInfoList* p)
+    internal unsafe static void ClearSplitInfoList(SplitInfoList* p)
     {
         var node = *(SplitInfoList.CNode**)((nint)p + 4);
         if (node != null)
@@ -864,24 +864,24 @@ internal partial class Module1
         *(int*)((nint)p + 20) = 0;
     }
 
-    internal unsafe static __POSITION* GetBvListHead(SplitInfoList* p)
+    internal unsafe static __POSITION* GetSplitInfoListHeadPosition(SplitInfoList* p)
     {
         return *(__POSITION**)((nint)p + 4);
     }
 
-    internal unsafe static tagSplitInfo* RemoveBvListNode(SplitInfoList* p, __POSITION** rPosition)
+    internal unsafe static tagSplitInfo* GetNextSplitInfoListNode(SplitInfoList* p, __POSITION** rPosition)
     {
         var node = *(SplitInfoList.CNode**)rPosition;
         *rPosition = *(__POSITION**)node;
         return (tagSplitInfo*)((nint)node + 8);
     }
 
-    internal unsafe static __POSITION* GetEaListHead(VideoInputList* p)
+    internal unsafe static __POSITION* GetVideoInputListHeadPosition(VideoInputList* p)
     {
         return *(__POSITION**)((nint)p + 4);
     }
 
-    internal unsafe static VideoInput* RemoveEaListNode(VideoInputList* p, __POSITION** rPosition)
+    internal unsafe static VideoInput* GetNextVideoInputListNode(VideoInputList* p, __POSITION** rPosition)
     {
         var node = *(VideoInputList.CNode**)rPosition;
         *rPosition = *(__POSITION**)node;
@@ -938,7 +938,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void ClearEaList(VideoInputList* p)
+    internal unsafe static void ClearVideoInputList(VideoInputList* p)
     {
         var node = *(VideoInputList.CNode**)((nint)p + 4);
         if (node != null)
@@ -1031,7 +1031,7 @@ internal partial class Module1
         return _Where;
     }
 
-    internal unsafe static void WriteArchiveBuffer(CArchive* p, void* lpBuf, uint nCount)
+    internal unsafe static void ReadArchiveBuffer(CArchive* p, void* lpBuf, uint nCount)
     {
         if (ReadArchiveBytes(p, lpBuf, nCount) != nCount)
         {
@@ -1096,7 +1096,7 @@ internal partial class Module1
         return (IDCFCallback)((GCHandle)new IntPtr(*(int*)p)).Target;
     }
 
-    internal unsafe static IDCFCallback GetObserverCallbackAlt(CallbackHandle* p)
+    internal unsafe static IDCFCallback PeekObserverCallback(CallbackHandle* p)
     {
         return (IDCFCallback)((GCHandle)new IntPtr(*(int*)p)).Target;
     }
@@ -1112,7 +1112,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static ObserverHandle* AllocateGmHandle(ObserverHandle* p)
+    internal unsafe static ObserverHandle* AllocDeviceObserverHandle(ObserverHandle* p)
     {
         var value = (IntPtr)GCHandle.Alloc(null);
         *(int*)p = (int)value.ToPointer();
@@ -1120,7 +1120,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static void FreeGmHandle(ObserverHandle* p)
+    internal unsafe static void FreeDeviceObserverHandle(ObserverHandle* p)
     {
         var handle = (GCHandle)new IntPtr(*(int*)p);
         handle.Free();

@@ -27,7 +27,7 @@ void delete(void *memory)
     free(memory);
 }
 
-SonyVzAudioControl *CloneAudioControl(SonyVzAudioControl *self)
+SonyVzAudioControl *ConstructAudioControl(SonyVzAudioControl *self)
 {
     self->volume = 0;
     self->muted = false;
@@ -47,9 +47,11 @@ bool AttachAudioControlWindow(SonyVzAudioControl *self, void *window)
     return self->attached;
 }
 
-bool IsAudioControlEnabled(SonyVzAudioControl *self)
+bool UninitAudioControl(SonyVzAudioControl *self)
 {
-    return self->attached;
+    bool wasAttached = self->attached;
+    self->attached = false;
+    return wasAttached;
 }
 
 bool SetAudioControlVolume(SonyVzAudioControl *self, int volume)

@@ -20,7 +20,7 @@ namespace CommonWrapper
 			{
 				if (ptr != null)
 				{
-					ptr2 = Module1.CloneAudioControl(ptr);
+					ptr2 = Module1.ConstructAudioControl(ptr);
 					flag = true;
 				}
 				else
@@ -81,7 +81,7 @@ namespace CommonWrapper
 			int result;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num = (Module1.IsAudioControlEnabled(m_pSonyVzAudioControl) ? 0 : 1);
+				int num = (Module1.UninitAudioControl(m_pSonyVzAudioControl) ? 0 : 1);
 				result = num;
 			}
 			else

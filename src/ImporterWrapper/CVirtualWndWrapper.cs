@@ -23,7 +23,7 @@ namespace ImporterWrapper
 			CDeviceObserverImpl* ptr = m_callback;
 			if (ptr != null)
 			{
-				Module1.FreeGmHandle((ObserverHandle*)((nint)ptr + 4));
+				Module1.FreeDeviceObserverHandle((ObserverHandle*)((nint)ptr + 4));
 				Module1.delete(ptr);
 				m_callback = null;
 			}
