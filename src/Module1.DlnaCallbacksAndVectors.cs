@@ -44,7 +44,7 @@ internal partial class Module1
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
     }
 
     [DebuggerStepThrough]
@@ -72,7 +72,7 @@ internal partial class Module1
 
     internal static unsafe _Iterator_base* ResetIteratorBase(_Iterator_base* p)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         return p;
     }
 
@@ -196,7 +196,7 @@ internal partial class Module1
         IntPtr intPtr = new IntPtr(*(int*)p);
         GCHandle gCHandle = (GCHandle)intPtr;
         gCHandle.Free();
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
     }
 
     [DebuggerStepThrough]
@@ -225,7 +225,7 @@ internal partial class Module1
     internal static unsafe FileVectorIterator* FileVectorBegin(FileVector* p, FileVectorIterator* s)
     {
         FileProp* fileProp = (FileProp*)*(int*)((IntPtr)p + 4);
-        *(int*)s = checked((int)0L);
+        *(int*)s = 0;
         if (!((uint)fileProp <= (uint)*(int*)((IntPtr)p + 8)))
             _invalid_parameter_noinfo();
         *(int*)s = (int)p;
@@ -236,7 +236,7 @@ internal partial class Module1
     internal static unsafe FileVectorIterator* FileVectorEnd(FileVector* p, FileVectorIterator* s)
     {
         FileProp* fileProp = (FileProp*)*(int*)((IntPtr)p + 8);
-        *(int*)s = checked((int)0L);
+        *(int*)s = 0;
         if ((uint)*(int*)((IntPtr)p + 4) > (uint)fileProp)
             _invalid_parameter_noinfo();
         *(int*)s = (int)p;
@@ -246,23 +246,23 @@ internal partial class Module1
 
     internal static unsafe FileVectorIterator* ResetFileIterator(FileVectorIterator* p)
     {
-        *(int*)p = checked((int)0L);
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)p = 0;
+        *(int*)((IntPtr)p + 4) = 0;
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool FileConstIteratorEquals(FileVectorConstIterator* p, FileVectorConstIterator* _Right)
+    internal static unsafe bool FileConstIteratorsNotEqual(FileVectorConstIterator* p, FileVectorConstIterator* _Right)
     {
         if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
             _invalid_parameter_noinfo();
-        return (*(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4) ? 1 : 0) == 0;
+        return *(int*)((IntPtr)p + 4) != *(int*)((IntPtr)_Right + 4);
     }
 
     internal static unsafe ServerVectorIterator* ServerVectorBegin(ServerVector* p, ServerVectorIterator* s)
     {
         ServerProp* serverProp = (ServerProp*)*(int*)((IntPtr)p + 4);
-        *(int*)s = checked((int)0L);
+        *(int*)s = 0;
         if (!((uint)serverProp <= (uint)*(int*)((IntPtr)p + 8)))
             _invalid_parameter_noinfo();
         *(int*)s = (int)p;
@@ -273,7 +273,7 @@ internal partial class Module1
     internal static unsafe ServerVectorIterator* ServerVectorEnd(ServerVector* p, ServerVectorIterator* s)
     {
         ServerProp* serverProp = (ServerProp*)*(int*)((IntPtr)p + 8);
-        *(int*)s = checked((int)0L);
+        *(int*)s = 0;
         if ((uint)*(int*)((IntPtr)p + 4) > (uint)serverProp)
             _invalid_parameter_noinfo();
         *(int*)s = (int)p;
@@ -287,7 +287,7 @@ internal partial class Module1
         int num1;
         if (num == 0U)
         {
-            num1 = checked((int)0L);
+            num1 = 0;
         }
         else
         {
@@ -299,17 +299,17 @@ internal partial class Module1
 
     internal static unsafe ServerVectorIterator* ResetServerIterator(ServerVectorIterator* p)
     {
-        *(int*)p = checked((int)0L);
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)p = 0;
+        *(int*)((IntPtr)p + 4) = 0;
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ServerConstIteratorEquals(ServerVectorConstIterator* p, ServerVectorConstIterator* _Right)
+    internal static unsafe bool ServerConstIteratorsNotEqual(ServerVectorConstIterator* p, ServerVectorConstIterator* _Right)
     {
         if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
             _invalid_parameter_noinfo();
-        return (*(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4) ? 1 : 0) == 0;
+        return *(int*)((IntPtr)p + 4) != *(int*)((IntPtr)_Right + 4);
     }
 
     internal static unsafe NodeList.iterator* NodeListBegin(NodeList* p, NodeList.iterator* s)
@@ -323,22 +323,22 @@ internal partial class Module1
 
     internal static unsafe NodeList.iterator* ResetNodeIterator(NodeList.iterator* p)
     {
-        *(int*)p = checked((int)0L);
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)p = 0;
+        *(int*)((IntPtr)p + 4) = 0;
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool NodeConstIteratorEquals(NodeList.const_iterator* p, NodeList.const_iterator* _Right)
+    internal static unsafe bool NodeConstIteratorsNotEqual(NodeList.const_iterator* p, NodeList.const_iterator* _Right)
     {
         if (*(int*)p == 0 || *(int*)p != *(int*)_Right)
             _invalid_parameter_noinfo();
-        return (*(int*)((IntPtr)p + 4) == *(int*)((IntPtr)_Right + 4) ? 1 : 0) == 0;
+        return *(int*)((IntPtr)p + 4) != *(int*)((IntPtr)_Right + 4);
     }
 
     internal static unsafe FileVectorIterator* MakeFileIterator(FileVectorIterator* p, FileProp* _Ptr, _Container_base* _Pvector)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
             _invalid_parameter_noinfo();
         *(int*)p = (int)_Pvector;
@@ -348,8 +348,8 @@ internal partial class Module1
 
     internal static unsafe FileVectorConstIterator* ResetFileConstIterator(FileVectorConstIterator* p)
     {
-        *(int*)p = checked((int)0L);
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)p = 0;
+        *(int*)((IntPtr)p + 4) = 0;
         return p;
     }
 
@@ -363,7 +363,7 @@ internal partial class Module1
 
     internal static unsafe ServerVectorIterator* MakeServerIterator(ServerVectorIterator* p, ServerProp* _Ptr, _Container_base* _Pvector)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
             _invalid_parameter_noinfo();
         *(int*)p = (int)_Pvector;
@@ -373,8 +373,8 @@ internal partial class Module1
 
     internal static unsafe ServerVectorConstIterator* ResetServerConstIterator(ServerVectorConstIterator* p)
     {
-        *(int*)p = checked((int)0L);
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)p = 0;
+        *(int*)((IntPtr)p + 4) = 0;
         return p;
     }
 
@@ -390,7 +390,7 @@ internal partial class Module1
 
     internal static unsafe NodeList.iterator* MakeNodeIterator(NodeList.iterator* p, NodeListTree._Node* _Pnode, NodeList* _Plist)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         *(int*)((IntPtr)p + 4) = (int)_Pnode;
         if (_Plist == null)
             _invalid_parameter_noinfo();
@@ -406,8 +406,8 @@ internal partial class Module1
 
     internal static unsafe NodeList.const_iterator* ResetNodeConstIterator(NodeList.const_iterator* p)
     {
-        *(int*)p = checked((int)0L);
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
+        *(int*)p = 0;
+        *(int*)((IntPtr)p + 4) = 0;
         return p;
     }
 
@@ -421,25 +421,25 @@ internal partial class Module1
 
     internal static unsafe NodeAllocator* ResetNodeAllocator(NodeAllocator* p)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         return p;
     }
 
     internal static unsafe NodePtrAllocator* ResetNodePtrAllocator(NodePtrAllocator* p)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         return p;
     }
 
     internal static unsafe NodeRefAllocator* ResetNodeRefAllocator(NodeRefAllocator* p)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         return p;
     }
 
     internal static unsafe FileVectorConstIterator* MakeFileConstIterator(FileVectorConstIterator* p, FileProp* _Ptr, _Container_base* _Pvector)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
             _invalid_parameter_noinfo();
         *(int*)p = (int)_Pvector;
@@ -449,7 +449,7 @@ internal partial class Module1
 
     internal static unsafe ServerVectorConstIterator* MakeServerConstIterator(ServerVectorConstIterator* p, ServerProp* _Ptr, _Container_base* _Pvector)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
             _invalid_parameter_noinfo();
         *(int*)p = (int)_Pvector;
@@ -463,7 +463,7 @@ internal partial class Module1
 
     internal static unsafe NodeList.const_iterator* MakeNodeConstIterator(NodeList.const_iterator* p, NodeListTree._Node* _Pnode, NodeList* _Plist)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         *(int*)((IntPtr)p + 4) = (int)_Pnode;
         if (_Plist == null)
             _invalid_parameter_noinfo();
@@ -485,9 +485,9 @@ internal partial class Module1
 
     internal static unsafe PropertyVector* ResetPropertyVector(PropertyVector* p)
     {
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
-        *(int*)((IntPtr)p + 8) = checked((int)0L);
-        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = 0;
+        *(int*)((IntPtr)p + 8) = 0;
+        *(int*)((IntPtr)p + 12) = 0;
         return p;
     }
 
@@ -495,9 +495,9 @@ internal partial class Module1
 
     internal static unsafe FileVector* ResetFileVector(FileVector* p)
     {
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
-        *(int*)((IntPtr)p + 8) = checked((int)0L);
-        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = 0;
+        *(int*)((IntPtr)p + 8) = 0;
+        *(int*)((IntPtr)p + 12) = 0;
         return p;
     }
 
@@ -509,7 +509,7 @@ internal partial class Module1
         int num1;
         if (num == 0U)
         {
-            num1 = checked((int)0L);
+            num1 = 0;
         }
         else
         {
@@ -522,7 +522,7 @@ internal partial class Module1
     internal static unsafe PropertyVectorIterator* PropertyVectorEnd(PropertyVector* p, PropertyVectorIterator* s)
     {
         PropertyDL* propertyDl = (PropertyDL*)*(int*)((IntPtr)p + 8);
-        *(int*)s = checked((int)0L);
+        *(int*)s = 0;
         if ((uint)*(int*)((IntPtr)p + 4) > (uint)propertyDl)
             _invalid_parameter_noinfo();
         *(int*)s = (int)p;
@@ -536,7 +536,7 @@ internal partial class Module1
         int num1;
         if (num == 0U)
         {
-            num1 = checked((int)0L);
+            num1 = 0;
         }
         else
         {
@@ -549,9 +549,9 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReservePropertyVector(PropertyVector* p, uint _Capacity)
     {
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
-        *(int*)((IntPtr)p + 8) = checked((int)0L);
-        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = 0;
+        *(int*)((IntPtr)p + 8) = 0;
+        *(int*)((IntPtr)p + 12) = 0;
         if (_Capacity == 0U)
             return false;
         if (_Capacity > 76695844U)
@@ -581,9 +581,9 @@ internal partial class Module1
             }
             delete((void*)*(int*)((IntPtr)p + 4));
         }
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
-        *(int*)((IntPtr)p + 8) = checked((int)0L);
-        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = 0;
+        *(int*)((IntPtr)p + 8) = 0;
+        *(int*)((IntPtr)p + 12) = 0;
     }
 
     internal static unsafe PropertyAllocatorPair* InitPropertyAllocatorPair(PropertyAllocatorPair* p, PropertyAllocator* _Al) => p;
@@ -599,7 +599,7 @@ internal partial class Module1
         int num1;
         if (num == 0U)
         {
-            num1 = checked((int)0L);
+            num1 = 0;
         }
         else
         {
@@ -615,7 +615,7 @@ internal partial class Module1
         int num1;
         if (num == 0U)
         {
-            num1 = checked((int)0L);
+            num1 = 0;
         }
         else
         {
@@ -628,9 +628,9 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveFileVector(FileVector* p, uint _Capacity)
     {
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
-        *(int*)((IntPtr)p + 8) = checked((int)0L);
-        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = 0;
+        *(int*)((IntPtr)p + 8) = 0;
+        *(int*)((IntPtr)p + 12) = 0;
         if (_Capacity == 0U)
             return false;
         if (_Capacity > 48806446U)
@@ -660,9 +660,9 @@ internal partial class Module1
             }
             delete((void*)*(int*)((IntPtr)p + 4));
         }
-        *(int*)((IntPtr)p + 4) = checked((int)0L);
-        *(int*)((IntPtr)p + 8) = checked((int)0L);
-        *(int*)((IntPtr)p + 12) = checked((int)0L);
+        *(int*)((IntPtr)p + 4) = 0;
+        *(int*)((IntPtr)p + 8) = 0;
+        *(int*)((IntPtr)p + 12) = 0;
     }
 
     internal static unsafe FileAllocatorPair* InitFileAllocatorPair(FileAllocatorPair* p, FileAllocator* _Al) => p;
@@ -675,7 +675,7 @@ internal partial class Module1
     internal static unsafe PropertyVectorIterator* PropertyVectorBegin(PropertyVector* p, PropertyVectorIterator* s)
     {
         PropertyDL* propertyDl = (PropertyDL*)*(int*)((IntPtr)p + 4);
-        *(int*)s = checked((int)0L);
+        *(int*)s = 0;
         if (!((uint)*(int*)((IntPtr)p + 8) >= (uint)propertyDl))
             _invalid_parameter_noinfo();
         *(int*)s = (int)p;
@@ -719,7 +719,7 @@ internal partial class Module1
 
     internal static unsafe PropertyVectorIterator* MakePropertyIterator(PropertyVectorIterator* p, PropertyDL* _Ptr, _Container_base* _Pvector)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
             _invalid_parameter_noinfo();
         *(int*)p = (int)_Pvector;
@@ -753,7 +753,7 @@ internal partial class Module1
 
     internal static unsafe PropertyVectorConstIterator* MakePropertyConstIterator(PropertyVectorConstIterator* p, PropertyDL* _Ptr, _Container_base* _Pvector)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         if (_Pvector == null || (uint)*(int*)((IntPtr)_Pvector + 4) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((IntPtr)_Pvector + 8)))
             _invalid_parameter_noinfo();
         *(int*)p = (int)_Pvector;
@@ -783,7 +783,7 @@ internal partial class Module1
 
     internal static unsafe PropertyVectorCore* ResetPropertyCore(PropertyVectorCore* p)
     {
-        *(int*)p = checked((int)0L);
+        *(int*)p = 0;
         return p;
     }
 

@@ -13,84 +13,39 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDllMainInitialized()
 	{
-		int p;
-		if (__native_dllmain_reason != uint.MaxValue)
-		{
-			p = 1;
-		}
-		else
-		{
-			p = 0;
-		}
-		return (byte)p != 0;
+		return __native_dllmain_reason != uint.MaxValue;
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDllMainProcessAttach()
 	{
-		return (byte)(__native_dllmain_reason == 1u ? 1 : 0) != 0;
+		return __native_dllmain_reason == 1u;
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDllMainProcessDetach()
 	{
-		return (byte)(__native_dllmain_reason == 0u ? 1 : 0) != 0;
+		return __native_dllmain_reason == 0u;
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsVcclritInitialized()
 	{
-		int p;
-		if (__native_vcclrit_reason != uint.MaxValue)
-		{
-			p = 1;
-		}
-		else
-		{
-			p = 0;
-		}
-		return (byte)p != 0;
+		return __native_vcclrit_reason != uint.MaxValue;
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeRuntimeIdle()
 	{
-		int s;
-		if (__native_dllmain_reason != uint.MaxValue)
-		{
-			s = 1;
-		}
-		else
-		{
-			s = 0;
-		}
-		int t;
-		if ((byte)s == 0)
+		if (__native_dllmain_reason == uint.MaxValue)
 		{
 			return true;
 		}
 		if (__native_vcclrit_reason != uint.MaxValue)
 		{
-			t = 1;
-		}
-		else
-		{
-			t = 0;
-		}
-		if ((byte)t != 0)
-		{
 			return true;
 		}
-		int p;
-		if ((byte)(__native_dllmain_reason == 1u ? 1 : 0) == 0 && (byte)(__native_dllmain_reason == 0u ? 1 : 0) == 0)
-		{
-			p = 1;
-		}
-		else
-		{
-			p = 0;
-		}
-		return (byte)p != 0;
+		return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
 	}
 
     internal unsafe static int KeepAliveAndReturnZero(void* cookie)
@@ -102,16 +57,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsStartupPending()
 	{
-		int p;
-		if (IsPrimaryStartupRequired() && !primaryInitialized || IsSecondaryStartupRequired() && !secondaryInitialized && __native_startup_state == __enative_startup_state.__uninitialized)
-		{
-			p = 1;
-		}
-		else
-		{
-			p = 0;
-		}
-		return (byte)p != 0;
+		return IsPrimaryStartupRequired() && !primaryInitialized || IsSecondaryStartupRequired() && !secondaryInitialized && __native_startup_state == __enative_startup_state.__uninitialized;
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -208,9 +154,9 @@ internal partial class Module1
     {
         try
         {
-            int value = ((Interlocked.Decrement(ref activeCount) == 0) ? 1 : 0);
+            bool value = Interlocked.Decrement(ref activeCount) == 0;
             InvokeAppExitCallback();
-            if ((byte)value != 0)
+            if (value)
             {
                 ReleaseModule();
             }
@@ -411,16 +357,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool BitrateDataEquals(LMediaFormat.BitrateData* p, LMediaFormat.BitrateData* rhs)
     {
-        int value;
-        if (*(int*)p == *(int*)rhs && *(int*)((nint)p + 4) == *(int*)((nint)rhs + 4) && *(int*)((nint)p + 8) == *(int*)((nint)rhs + 8))
-        {
-            value = 1;
-        }
-        else
-        {
-            value = 0;
-        }
-        return (byte)value != 0;
+        return *(int*)p == *(int*)rhs && *(int*)((nint)p + 4) == *(int*)((nint)rhs + 4) && *(int*)((nint)p + 8) == *(int*)((nint)rhs + 8);
     }
 
     internal unsafe static LMediaFormat* CloneMediaFormat(LMediaFormat* p)
@@ -455,16 +392,7 @@ internal partial class Module1
     {
         if (p != rhs)
         {
-            int value;
-            if (*(int*)((nint)p + 8) == *(int*)((nint)rhs + 8) && *(int*)((nint)p + 12) == *(int*)((nint)rhs + 12) && *(long*)((nint)p + 16) == *(long*)((nint)rhs + 16) && *(int*)((nint)p + 44) == *(int*)((nint)rhs + 44))
-            {
-                value = 1;
-            }
-            else
-            {
-                value = 0;
-            }
-            return (byte)value != 0;
+            return *(int*)((nint)p + 8) == *(int*)((nint)rhs + 8) && *(int*)((nint)p + 12) == *(int*)((nint)rhs + 12) && *(long*)((nint)p + 16) == *(long*)((nint)rhs + 16) && *(int*)((nint)p + 44) == *(int*)((nint)rhs + 44);
         }
         return true;
     }

@@ -66,8 +66,7 @@ namespace CommonWrapper
 			int result;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num = (Module1.AttachAudioControlWindow(m_pSonyVzAudioControl, hWnd) ? 0 : 1);
-				result = num;
+				result = Module1.AttachAudioControlWindow(m_pSonyVzAudioControl, hWnd) ? 0 : 1;
 			}
 			else
 			{
@@ -81,8 +80,7 @@ namespace CommonWrapper
 			int result;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num = (Module1.UninitAudioControl(m_pSonyVzAudioControl) ? 0 : 1);
-				result = num;
+				result = Module1.UninitAudioControl(m_pSonyVzAudioControl) ? 0 : 1;
 			}
 			else
 			{
@@ -101,8 +99,7 @@ namespace CommonWrapper
 			int num = 1;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num2 = (Module1.GetAudioControlVolume(m_pSonyVzAudioControl, pValue) ? 0 : 1);
-				num = num2;
+				num = Module1.GetAudioControlVolume(m_pSonyVzAudioControl, pValue) ? 0 : 1;
 			}
 			return num;
 		}
@@ -120,8 +117,7 @@ namespace CommonWrapper
 			int num = 1;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num2 = (Module1.SetAudioControlVolume(m_pSonyVzAudioControl, lValue) ? 0 : 1);
-				num = num2;
+				num = Module1.SetAudioControlVolume(m_pSonyVzAudioControl, lValue) ? 0 : 1;
 			}
 			return num;
 		}
@@ -131,8 +127,7 @@ namespace CommonWrapper
 			int num = 1;
 			if (null != m_pSonyVzAudioControl)
 			{
-				int num2 = (Module1.SetAudioControlMute(m_pSonyVzAudioControl, bIsMute) ? 0 : 1);
-				num = num2;
+				num = Module1.SetAudioControlMute(m_pSonyVzAudioControl, bIsMute) ? 0 : 1;
 			}
 			return num;
 		}

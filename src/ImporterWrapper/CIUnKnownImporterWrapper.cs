@@ -25,9 +25,8 @@ namespace ImporterWrapper
 			CDCFCallback* ptr = m_callback;
 			if (ptr != null)
 			{
-				CDCFCallback* p = ptr;
-				Module1.DestructDcfCallback(p);
-				Module1.delete(p);
+				Module1.DestructDcfCallback(ptr);
+				Module1.delete(ptr);
 				m_callback = null;
 			}
 			INITINFO* ptr2 = m_pinitInfo;
@@ -39,9 +38,8 @@ namespace ImporterWrapper
 			CDCFCallback* ptr3 = m_cpyCallBack;
 			if (ptr3 != null)
 			{
-				CDCFCallback* p = ptr3;
-				Module1.DestructDcfCallback(p);
-				Module1.delete(p);
+				Module1.DestructDcfCallback(ptr3);
+				Module1.delete(ptr3);
 				m_cpyCallBack = null;
 			}
 		}
@@ -51,9 +49,8 @@ namespace ImporterWrapper
 			CDCFCallback* ptr = m_callback;
 			if (ptr != null)
 			{
-				CDCFCallback* p = ptr;
-				Module1.DestructDcfCallback(p);
-				Module1.delete(p);
+				Module1.DestructDcfCallback(ptr);
+				Module1.delete(ptr);
 				m_callback = null;
 			}
 			INITINFO* ptr2 = m_pinitInfo;
@@ -65,9 +62,8 @@ namespace ImporterWrapper
 			CDCFCallback* ptr3 = m_cpyCallBack;
 			if (ptr3 != null)
 			{
-				CDCFCallback* p = ptr3;
-				Module1.DestructDcfCallback(p);
-				Module1.delete(p);
+				Module1.DestructDcfCallback(ptr3);
+				Module1.delete(ptr3);
 				m_cpyCallBack = null;
 			}
 		}
@@ -147,7 +143,7 @@ namespace ImporterWrapper
 			ushort* ptr = null;
 			try
 			{
-				ptr = (ushort*)(void*)(IntPtr)Marshal.StringToHGlobalAuto(s);
+				ptr = (ushort*)(void*)Marshal.StringToHGlobalAuto(s);
 			}
 			catch (ArgumentException)
 			{

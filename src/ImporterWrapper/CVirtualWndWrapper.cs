@@ -13,7 +13,6 @@ namespace ImporterWrapper
 	{
 		private unsafe CDeviceObserverImpl* m_callback;
 
-		////^^^ CONSTRUCTORS ^^^
 		public CVirtualWndWrapper()
 		{
 		}
