@@ -138,7 +138,7 @@ internal partial class Module1
 		return p;
 	}
 
-	internal unsafe static sbyte* NodeFlagPtr(std.NodeTree._Node* _Pnode)
+	internal unsafe static sbyte* NodeIsNilPtr(std.NodeTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 21);
 	}
@@ -222,7 +222,7 @@ internal partial class Module1
 		return p;
 	}
 
-	internal unsafe static sbyte* NodeIsNilPtr(std.NodeTree._Node* _Pnode)
+	internal unsafe static sbyte* NodeColorPtr(std.NodeTree._Node* _Pnode)
 	{
 		return (sbyte*)((byte*)_Pnode + 20);
 	}

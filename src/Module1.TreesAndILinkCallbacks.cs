@@ -153,7 +153,7 @@ unsafe internal partial class Module1 {
     /// at 8, stored value at 12, and single flag bytes at 20 and 21. Each accessor returns an
     /// address into the node, so a write through it changes the node itself.
     /// </summary>
-    internal static sbyte* GetNodeColorField(std.IntPairSetTree._Node* _Pnode) {
+    internal static sbyte* GetNodeIsNilField(std.IntPairSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 21;
     }
 
@@ -416,9 +416,9 @@ unsafe internal partial class Module1 {
     }
 
     /// <summary>
-    /// Byte 20 of the node, one byte before the flag that GetNodeColorField returns.
+    /// Byte 20 of the node, one byte before the flag that GetNodeIsNilField returns.
     /// </summary>
-    internal static sbyte* GetNodeBalanceField(std.IntPairSetTree._Node* _Pnode) {
+    internal static sbyte* GetNodeColorField(std.IntPairSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 20;
     }
 
@@ -495,7 +495,7 @@ unsafe internal partial class Module1 {
     /// Map nodes use the same byte layout as set nodes: links at 0, 4 and 8, value at 12, and flag
     /// bytes at 20 and 21.
     /// </summary>
-    internal static sbyte* GetMapNodeColorField(std.RecordSetTree._Node* _Pnode) {
+    internal static sbyte* GetMapNodeIsNilField(std.RecordSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 21;
     }
 
@@ -732,7 +732,7 @@ unsafe internal partial class Module1 {
         return 536870911u;
     }
 
-    internal static sbyte* GetMapNodeBalanceField(std.RecordSetTree._Node* _Pnode) {
+    internal static sbyte* GetMapNodeColorField(std.RecordSetTree._Node* _Pnode) {
         return ((sbyte*)_Pnode) + 20;
     }
 
