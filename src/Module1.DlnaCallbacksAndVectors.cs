@@ -84,26 +84,16 @@ internal partial class Module1
       uint Remaintime,
       int totalPercent)
     {
-        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
-        GCHandle gCHandle1 = (GCHandle)intPtr1;
-        if (gCHandle1.Target == null)
+        if (((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target == null)
             return;
-        int *ptr = (int*)((IntPtr)p + 4);
-        IntPtr intPtr2 = new IntPtr(*ptr);
-        GCHandle gCHandle2 = (GCHandle)intPtr2;
-        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, num, percent, Remaintime, totalPercent);
+        ((ImporterWrapper.IDLNACallbackRef)((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, num, percent, Remaintime, totalPercent);
     }
 
     internal static unsafe void NotifyServerStatus(ImporterWrapper.CDLNACallbackImpl* p, ServerStatus errorcode, uint num, uint percent)
     {
-        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
-        GCHandle gCHandle1 = (GCHandle)intPtr1;
-        if (gCHandle1.Target == null)
+        if (((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target == null)
             return;
-        int *ptr = (int*)((IntPtr)p + 4);
-        IntPtr intPtr2 = new IntPtr(*ptr);
-        GCHandle gCHandle2 = (GCHandle)intPtr2;
-        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.serverStatus)errorcode, num, percent);
+        ((ImporterWrapper.IDLNACallbackRef)((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target).OnContentChange((ImporterWrapper.serverStatus)errorcode, num, percent);
     }
 
     internal static unsafe void NotifyUpdateThumbnail(
@@ -112,14 +102,9 @@ internal partial class Module1
       int index,
       ushort* thumbnailPath)
     {
-        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
-        GCHandle gCHandle1 = (GCHandle)intPtr1;
-        if (gCHandle1.Target == null)
+        if (((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target == null)
             return;
-        int *ptr = (int*)((IntPtr)p + 4);
-        IntPtr intPtr2 = new IntPtr(*ptr);
-        GCHandle gCHandle2 = (GCHandle)intPtr2;
-        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, index, new string((char*)thumbnailPath));
+        ((ImporterWrapper.IDLNACallbackRef)((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, index, new string((char*)thumbnailPath));
     }
 
     internal static unsafe FileProp* CopyFileProperties(FileProp* p, FileProp* s)
@@ -151,26 +136,16 @@ internal partial class Module1
 
     internal static unsafe void NotifyStopProgram(ImporterWrapper.CDLNACallbackImpl* p, StopProgram errorcode)
     {
-        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
-        GCHandle gCHandle1 = (GCHandle)intPtr1;
-        if (gCHandle1.Target == null)
+        if (((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target == null)
             return;
-        int *ptr = (int*)((IntPtr)p + 4);
-        IntPtr intPtr2 = new IntPtr(*ptr);
-        GCHandle gCHandle2 = (GCHandle)intPtr2;
-        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.stopProgram)errorcode);
+        ((ImporterWrapper.IDLNACallbackRef)((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target).OnContentChange((ImporterWrapper.stopProgram)errorcode);
     }
 
     internal static unsafe void NotifyUpdateRemaining(ImporterWrapper.CDLNACallbackImpl* p, UpdateInfoType errorcode, uint Remaintime)
     {
-        IntPtr intPtr1 = new IntPtr(*(int*)((IntPtr)p + 4));
-        GCHandle gCHandle1 = (GCHandle)intPtr1;
-        if (gCHandle1.Target == null)
+        if (((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target == null)
             return;
-        int *ptr = (int*)((IntPtr)p + 4);
-        IntPtr intPtr2 = new IntPtr(*ptr);
-        GCHandle gCHandle2 = (GCHandle)intPtr2;
-        ((ImporterWrapper.IDLNACallbackRef)gCHandle2.Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, Remaintime);
+        ((ImporterWrapper.IDLNACallbackRef)((GCHandle)new IntPtr(*(int*)((IntPtr)p + 4))).Target).OnContentChange((ImporterWrapper.UPDATEINFOTYPE)errorcode, Remaintime);
     }
 
     internal static unsafe ServerProp* CopyServerProperties(ServerProp* p, ServerProp* s)
